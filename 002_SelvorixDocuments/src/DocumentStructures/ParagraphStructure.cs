@@ -1,0 +1,12 @@
+namespace Selvorix.Documents.DocumentStructures
+{
+    public class ParagraphStructure : SemanticBasicElement
+    {
+        /// <summary>
+        /// The constructor is internal, so only this assembly can create instances.
+        /// </summary>
+        internal ParagraphStructure()
+        {
+        }
+    }
+}

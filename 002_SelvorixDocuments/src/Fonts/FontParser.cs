@@ -1,0 +1,724 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using Selvorix.Documents.IO;
+
+namespace Selvorix.Documents.Fonts
+{
+	/// <summary>
+	/// Parses a TrueType/OpenType font
+	/// </summary>
+    public static class FontParser
+    {
+		#region Public Methods
+
+		/// <summary>
+		/// Check if a font is a valid TrueType/OpenType font
+		/// </summary>
+		public static bool IsValidFontStream(Stream fontStream)
+		{
+			fontStream.VerifyReadAndSeek();
+
+			fontStream.Seek(0, SeekOrigin.Begin);
+			byte[] header = ReadBytes(fontStream, 4);
+			uint signature = ConverBigEndianToUInt32(header, 0);
+			return signature == 0x00010000 /* TrueType */
+				|| signature == 0x4F54544F /* CFF /OpenType */
+				|| signature == 0x74746366; /* TrueType Collection */
+		}
+
+		/// <summary>
+		/// Parse TrueType/OpenType font information
+		/// </summary>
+		public static FontInfo ParseFontInfo(Stream fontStream)
+		{
+			fontStream.VerifyReadAndSeek();
+
+			fontStream.Seek(0, SeekOrigin.Begin);
+			byte[] header = ReadBytes(fontStream, 12);
+			uint signature = ConverBigEndianToUInt32(header, 0);
+			if (signature == 0x00010000 /* TrueType */)
+			{
+				FontInfo font = new FontInfo();
+				font.FontType = FontType.TrueType;
+				font.FontCount = 1;
+				font.Initialize(fontStream);
+				return font;
+			}
+			else if (signature == 0x4F54544F /* CFF /OpenType */ )
+			{
+				FontInfo font = new FontInfo();
+				font.FontType = FontType.PostScript;
+				font.FontCount = 1;
+				font.Initialize(fontStream);
+				return font;
+			}
+			else if (signature == 0x74746366 /* TrueType Collection */ )
+			{
+				FontInfo font = new FontInfo();
+				font.FontType = FontType.TrueTypeCollection;
+				font.FontCount = (int)ConverBigEndianToUInt32(header, 8);
+				font.Initialize(fontStream);
+				return font;
+			}
+			else
+			{
+				throw new ArgumentException(Resources.InvalidOpenTypeFontStream);
+			}
+		}
+
+
+		/// <summary>
+		/// Gets the font source of the specific face index from parsed font infor. This
+		/// method is used to support TrueTypeCollection.
+		/// </summary>
+		public static System.Windows.Documents.FontSource ParseFontSource(FontInfo font, int fontIndex)
+		{
+			if (font == null)
+			{
+				throw new ArgumentNullException(Resources.FontCanoBeNull);
+			}
+
+			if (fontIndex < 0 || fontIndex >= font.FontCount)
+			{
+				throw new ArgumentOutOfRangeException(Resources.FontIndexOutOfRange);
+			}
+
+			// We currently only support OpenType fonts from Font Stream
+			if (font.FontCount == 1)
+			{
+                font.FontStream.Seek(0, SeekOrigin.Begin);
+                return new System.Windows.Documents.FontSource(font.FontStream);
+			}
+			else
+			{
+				throw new NotImplementedException();
+			}
+		}
+
+		/// <summary>
+		/// Gets the glyph typeface of the specific face index from parsed font infor. This
+		/// method is used to support TrueTypeCollection.
+		/// </summary>
+		public static GlyphTypeface ParseFontFace(FontInfo font, int fontIndex)
+		{
+			if (font == null)
+			{
+				throw new ArgumentNullException(Resources.FontCanoBeNull);
+			}
+
+			if (fontIndex < 0 || fontIndex >= font.FontCount)
+			{
+				throw new ArgumentOutOfRangeException(Resources.FontIndexOutOfRange);
+			}
+
+			Stream stream = font.FontStream;
+			uint offset = 0;
+
+			// Find the directory offset according to the font
+			// type and font index
+			if (font.FontType == FontType.TrueTypeCollection)
+			{
+				stream.Seek(12, SeekOrigin.Begin);
+				byte[] directoryOffsets = ReadBytes(stream, 4 * font.FontCount);
+				offset = ConverBigEndianToUInt32(directoryOffsets, 4 * fontIndex);
+			}
+
+			// Read the offset portion of the TTC
+			stream.Seek(offset, SeekOrigin.Begin);
+			byte[] ttcData = ReadBytes(stream, 12);
+
+			uint sfntVersion = ConverBigEndianToUInt32(ttcData, 0);
+			if (
+				sfntVersion != 0x00010000
+				&& sfntVersion != 0x4F54544F
+				&& sfntVersion != 0x74746366
+			   )
+			{
+				throw new IOException(Resources.InvalidOpenTypeFontStream);
+			}
+
+			ushort numTables = ConverBigEndianToUInt16(ttcData, 4);
+
+			Dictionary tables = new Dictionary();
+
+			byte[] tableData;
+			string tag;
+
+			for (int i = 0; i < numTables; i++)
+			{
+
+				// Seek to the sorted directory entries
+				tableData = ReadBytes(stream, 16);
+
+				// Read the directory tag
+				tag = new string(new char[] { ((char)tableData[0]), ((char)tableData[1]), ((char)tableData[2]), ((char)tableData[3]) });
+
+				if (IsSupportedFontTag(tag))
+				{
+					// Find table offsets and size
+					long current = stream.Position;
+
+					uint offsetInStream = ConverBigEndianToUInt32(tableData, 8);
+					uint size = ConverBigEndianToUInt32(tableData, 12);
+
+					// Read the table data
+					stream.Seek(offsetInStream, SeekOrigin.Begin);
+					tables[tag] = ReadBytes(stream, (int)size);
+
+					// Recover the position
+					stream.Seek(current, SeekOrigin.Begin);
+				}
+			}
+
+			GlyphTypeface glyph = new GlyphTypeface();
+			ParseMetrics(glyph, tables);
+			ParseCharacterMaps(glyph, tables);
+			ParseAdvanceWidths(glyph, tables);
+			ParseGlyphCount(glyph, tables);
+			ParseNames(glyph, tables);
+			ParseQuality(glyph, tables);
+			ParseAdvanceHeights(glyph, tables);
+			return glyph;
+		}
+
+		#endregion
+
+		#region Private Methods
+
+		private static bool IsSupportedFontTag(string tag)
+		{
+			// TrueType settings
+			return tag == "head" || tag == "hhea" || tag == "maxp" || tag == "OS/2" || tag == "name"
+				|| tag == "cmap" || tag == "hmtx" || tag == "post" || tag == "vmtx";
+		}
+
+		private static void ParseMetrics(GlyphTypeface font, Dictionary tables)
+		{
+			byte[] headerTable = tables["head"];
+			byte[] horitalTable = tables["hhea"];
+			byte[] osTable = tables["OS/2"];
+
+			font.HorizontalMetricCount = ConverBigEndianToUInt16(horitalTable, 34);
+			font.UnitsPerEm = ConverBigEndianToUInt16(headerTable, 18);
+			double horitalAscender = ConverBigEndianToInt16(horitalTable, 4);
+			double horitalDecender = ConverBigEndianToInt16(horitalTable, 6);
+			double horitalLineGap = ConverBigEndianToInt16(horitalTable, 8);
+
+			if (osTable != null)
+			{
+				font.EmbeddingRights = (FontEmbeddingRight)ConverBigEndianToUInt16(osTable, 8);
+
+				ushort version = ConverBigEndianToUInt16(osTable, 0);
+				if (version >= 2)
+				{
+					font.XHeight = ConverBigEndianToInt16(osTable, 86 /* bytes 86-87 */);
+					font.CapHeight = ConverBigEndianToInt16(osTable, 88 /* bytes 88-89 */);
+				}
+			}
+
+			// Find the vertical metrics
+			if (osTable != null && (ConverBigEndianToUInt16(osTable, 62) & 0x0080 ) != 0)
+			{
+				short typoAscender = ConverBigEndianToInt16(osTable, 68);
+				short typoDecender = ConverBigEndianToInt16(osTable, 70);
+				short typoLineGap = ConverBigEndianToInt16(osTable, 72);
+				font.Ascender = typoAscender + typoLineGap;
+				font.Descender = -typoDecender;
+				font.LineGap = typoLineGap;
+
+			}
+			else
+			{
+
+				double vhea_ascender;
+				double vhea_descender;
+				double vhea_lineGap;
+
+				if (osTable != null)
+				{
+					vhea_ascender = ConverBigEndianToInt16(osTable, 74);
+					vhea_descender = -ConverBigEndianToInt16(osTable, 76);
+					vhea_lineGap = horitalLineGap;
+				}
+				else
+				{
+					vhea_ascender = horitalAscender;
+					vhea_descender = horitalDecender;
+					vhea_lineGap = horitalLineGap;
+				}
+
+				font.Ascender = vhea_ascender;
+				font.Descender = vhea_descender;
+				font.LineGap = horitalLineGap;
+			}
+
+			font.Ascender = font.Ascender / ((double)font.UnitsPerEm);
+			font.CapHeight = font.CapHeight / ((double)font.UnitsPerEm);
+			font.Descender = font.Descender / ((double)font.UnitsPerEm);
+			font.LineGap = font.LineGap / ((double)font.UnitsPerEm);
+			font.XHeight = font.XHeight / ((double)font.UnitsPerEm);
+		}
+
+		private static void ParseCharacterMaps(GlyphTypeface font, Dictionary tables)
+		{
+			byte[] cmap = tables["cmap"];
+
+			if (cmap != null)
+			{
+				List<CharacterToGlyphIndexMap> maps = new List<CharacterToGlyphIndexMap>();
+
+				ushort numberOfSubtables = ConverBigEndianToUInt16(cmap, 2);
+
+				for (int i = 0; i < numberOfSubtables; i++)
+				{
+					ushort platformID = ConverBigEndianToUInt16(cmap, i * 8 + 4);
+					ushort encodingID = ConverBigEndianToUInt16(cmap, i * 8 + 6);
+
+					CharacterToGlyphIndexMap map = new CharacterToGlyphIndexMap(platformID, encodingID);
+					maps.Add(map);
+
+					// Offset is from the start of the table
+					int offset = (int)ConverBigEndianToUInt32(cmap, i * 8 + 8);
+
+					ushort format = ConverBigEndianToUInt16(cmap, offset);
+
+					if (format == 0)
+					{
+						// Format 0: Byte encoding table
+						// Format 0 header contains 6 unsigned short
+						//4 bytes: Subtable format, always set to zero.
+						// 2 bytes: Table length in bytes.
+						// 2 bytes: Version number (starts at 0).
+						for (int j = 0; j < 256; j++)
+						{
+							map[j] = cmap[j + offset + 6];
+
+						}
+					}
+					else if (format == 4)
+					{
+						// Format 4: Segment mapping to delta values
+						//  16-bit (2-byte) entities are used in this format.
+						// 
+						//    Type  Name             Description
+						//0   	uint16  format         	Format number is set to 4
+						//2   	uint16  length         	This is the length in bytes of the subtable.
+						//4   	uint16  language       	Please see “Note on the language field in ‘cmap’ subtables“ in this document.
+						//6   	uint16  segCountX2     	2 × segCount.
+						//8   	uint16  searchRange    	Maximum power of 2 less than or equal to segCount, times 2 ((2**floor(log2(segCount))) * 2, 
+						//                             	where “**” is an exponentiation operator)
+						//10   	uint16  entrySelector  	Log2 of the maximum power of 2 less than or equal to numTables 
+						//                               	(log2(searchRange/2), which is equal to floor(log2(segCount)))
+						//12   	uint16  rangeShift     	segCount times 2, minus searchRange ((segCount * 2) - searchRange)
+
+						//14   	uint16  endCount[segCount]          	End characterCode for each segment, last=0xFFFF.
+						//   	uint16  reservedPad                 	Set to 0.
+						//   	uint16  startCount[segCount]        	Start character code for each segment.
+						//   	uint16  idDelta[segCount]           	Delta for all character codes in segment.
+						//   	uint16  idRangeOffset[segCount]     	Offsets into glyphIdArray or 0
+						//   	uint16  glyphIdArray[ ]             	Glyph index array (arbitrary length)
+
+						int segment = ConverBigEndianToUInt16(cmap, offset + 6) / 2;
+						for (int j = 0; j < segment; j++)
+						{
+							int idOffset = offset + 16 + (segment * 2) + j * 2;
+							int rangeOffset = offset + 16 + (segment * 6) + j * 2;
+
+							ushort endCode = ConverBigEndianToUInt16(cmap, offset + 14 + j * 2);
+							ushort startCode = ConverBigEndianToUInt16(cmap, idOffset);
+							ushort idDelta = ConverBigEndianToUInt16(cmap, offset + 16 + (segment * 4) + j * 2);
+							ushort idRangeOffset = ConverBigEndianToUInt16(cmap, rangeOffset);
+
+							if (idRangeOffset == 0)
+							{
+								// From startCode to endCode, based on idDelta
+								for (int k = startCode; k <= endCode; k++)
+								{
+									map[k] = (ushort)(idDelta + k);
+								}
+							}
+							else
+							{
+								for (int k = startCode; k <= endCode; k++)
+								{
+									// The glyph index array can be found at idRangeOffset + &idRangeOffset + (idRangeOffset[i] / 2) + (c - startCode[i])
+									map[k] = ConverBigEndianToUInt16(cmap, rangeOffset + 2 * (k -startCode) + idRangeOffset);
+								}
+
+							}
+						}
+					}
+					else if (format == 6)
+					{
+						// Format 6: Trimmed table mapping
+						// 
+						// Type  Name  Description 
+						//  2 	uint16  format       	Format number is set to 6 
+						//  2 	uint16  length       	This is the length in bytes of the subtable. 
+						//  2 	uint16  language     	Please see “Note on the language field in ‘cmap’ subtables” in this document. 
+						//  2 	uint16  firstCode   	First character code of subrange. 
+						//2 	uint16  entryCount   	Number of character codes in subrange. 
+						//2 	uint16  glyphIdArray[entryCount]          	Array of glyph index values for character codes in the range. 
+
+						ushort firstCode = ConverBigEndianToUInt16(cmap, offset + 6);
+						ushort entryCount = ConverBigEndianToUInt16(cmap, offset + 8);
+
+						for (int j = 0; j < entryCount; j++)
+						{
+							ushort glyphId = ConverBigEndianToUInt16(cmap, offset + 10 + j * 2);
+							map[firstCode + j] = glyphId;
+
+						}
+					}
+					else if (format == 12)
+					{
+						// 12: Segmented coverage, not parsed
+						//    Type  Name  Description 
+						//  2 	uint16	            Format, set to 12 
+						//  2 	reserved 	        initialized to 0 
+						//  4 	uint32	            Length in bytes 
+						//  4	uint32	            Language code for this encoding subtable,;
+						//                           if not known set to 0.
+						//                           See note at end of this section) 
+						//  4	uint32	            nGroups 
+						//  4 x 3 Bytes	            Array of groups 
+
+						//  4 	uint32	            Starting character code for group 
+						//  4 	uint32	            Endinging character code for group 
+						//  4 	uint32	            Glyph index corresponding to the starting character code 
+					}
+					else if (format == 14)
+					{
+						// Format 14: Unicode Variation Sequences, not parsed
+					}
+					else
+					{
+						throw new NotSupportedException(string.Format(Resources.UnsupportedFontCmapFormat, format));
+					}
+
+
+				}
+
+				font.CharacterToGlyphMaps = maps.ToArray();
+			}
+		}
+
+		private static void ParseGlyphCount(GlyphTypeface font, Dictionary tables)
+		{
+			byte[] maxp = tables["maxp"];
+			// Glyph Count
+			//       Type  Name              
+			//4   Fixed 	version 0x00005000 for version 0.5 0x00010000 for version 1.0 
+			//2 	uint16  numGlyphs   	the number of glyphs in the font   
+
+			if (maxp != null)
+			{
+				// Read GlyphCount Payload
+				font.GlyphCount = ConverBigEndianToUInt16(maxp, 4);
+			}
+		}
+
+		private static void ParseNames(GlyphTypeface font, Dictionary tables)
+		{
+			byte[] name = tables["name"];
+
+			if (name != null)
+			{
+				ushort format = ConverBigEndianToUInt16(name, 0);
+				ushort count = ConverBigEndianToUInt16(name, 2);
+				ushort storageOffset = ConverBigEndianToUInt16(name, 4);
+
+				for (int i = 0; i < count; i++)
+				{
+					// Read the platform ID for this name string - only Windows names are used
+					int? nameEncoding = DecideNameEncoding(name, i * 12 + 6);
+
+					if (nameEncoding.HasValue)
+					{
+						ushort nameType = ConverBigEndianToUInt16(name, i * 12 + 12);
+						IDictionary<int, string> nameString = GetNameDictionary(font, nameType);
+
+						if (nameString != null)
+						{
+							ushort nameLength = ConverBigEndianToUInt16(name, i * 12 + 14);
+							ushort nameOffset = ConverBigEndianToUInt16(name, i * 12 + 16);
+
+							if (storageOffset + nameOffset + nameLength <= name.Length)
+							{
+								string nameValue = System.Text.Encoding.BigEndianUnicode.GetString(name, storageOffset + nameOffset, nameLength);
+								nameString[nameEncoding.Value] = nameValue;
+							}
+						}
+					}
+				}
+			}
+		}
+
+		// http://www.microsoft.com/typography/otspec/name.htm
+		private static IDictionary<int, string> GetNameDictionary(GlyphTypeface font, ushort nameType)
+		{
+			// Examine the name ID.
+			if (nameType == 0)
+			{
+				// Copyright.
+				if (font.Copyrights == null)
+				{
+					font.Copyrights = new Dictionary<int, string>();
+				}
+
+				return font.Copyrights;
+			}
+			else if (nameType == 1)
+			{
+				// Family Name.
+				if (font.FamilyNames == null)
+				{
+					font.FamilyNames = new Dictionary<int, string>();
+				}
+
+				return font.FamilyNames;
+			}
+			else if (nameType == 2)
+			{
+				// Subfamily Name.
+				if (font.FaceNames == null)
+				{
+					font.FaceNames = new Dictionary<int, string>();
+				}
+
+				return font.FaceNames;
+			}
+			else if (nameType == 5)
+			{
+				// Version.
+				if (font.VersionStrings == null)
+				{
+					font.VersionStrings = new Dictionary<int, string>();
+				}
+
+				return font.VersionStrings;
+			}
+			else if (nameType == 7)
+			{
+				// Trademark.
+				if (font.Trademarks == null)
+				{
+					font.Trademarks = new Dictionary<int, string>();
+				}
+
+				return font.Trademarks;
+			}
+			else if (nameType == 8)
+			{
+				// Manufacturer.
+				if (font.ManufacturerNames == null)
+				{
+					font.ManufacturerNames = new Dictionary<int, string>();
+				}
+
+				return font.ManufacturerNames;
+			}
+			else if (nameType == 9)
+			{
+				// Designer.
+				if (font.DesignerNames == null)
+				{
+					font.DesignerNames = new Dictionary<int, string>();
+				}
+
+				return font.DesignerNames;
+			}
+			else if (nameType == 10)
+			{
+				// Description.
+				if (font.Descriptions == null)
+				{
+					font.Descriptions = new Dictionary<int, string>();
+				}
+
+				return font.Descriptions;
+			}
+			else if (nameType == 11)
+			{
+				// Vendor URL.
+				if (font.VendorUrls == null)
+				{
+					font.VendorUrls = new Dictionary<int, string>();
+				}
+
+				return font.VendorUrls;
+			}
+			else if (nameType == 12)
+			{
+				// Designer URL.
+				if (font.DesignerUrls == null)
+				{
+					font.DesignerUrls = new Dictionary<int, string>();
+				}
+
+				return font.DesignerUrls;
+			}
+			else if (nameType == 13)
+			{
+				// License Description.
+				if (font.LicenseDescriptions == null)
+				{
+					font.LicenseDescriptions = new Dictionary<int, string>();
+				}
+
+				return font.LicenseDescriptions;
+			}
+			else if (nameType == 19)
+			{
+				// Sample Text.
+				if (font.SampleTexts == null)
+				{
+					font.SampleTexts = new Dictionary<int, string>();
+				}
+
+				return font.SampleTexts;
+			}
+
+			return null;
+		}
+
+		private static int? DecideNameEncoding(byte[] buffer, int recordOffset)
+		{
+			// A name record starts with the platform ID.
+			//       Type  Name
+			// 2 	uint16 platformID
+			// 2 	uint16 encodingID  
+			// 2 	uint16 languageID 
+			// 2 	uint16 nameID   
+			// 2 	uint16 length 
+			// 2 	uint16 offset
+			// Only Windows platform (3) names with a language ID below 0x8000 are used.
+			ushort platformID = ConverBigEndianToUInt16(buffer, recordOffset);
+			ushort encodingID = ConverBigEndianToUInt16(buffer, recordOffset + 2);
+			ushort nameLanguage = ConverBigEndianToUInt16(buffer, recordOffset + 4);
+
+			if (nameLanguage < 0x8000)
+			{
+				if (platformID == 3)
+				{
+					return nameLanguage;
+				}
+			}
+
+			return null;
+		}
+
+		private static void ParseQuality(GlyphTypeface font, Dictionary tables)
+		{
+			byte[] post = tables["post"];
+
+			if (post != null)
+			{
+				font.Quality = (ushort)ConverBigEndianToUInt16(post, 34);
+			}
+		}
+
+		private static void ParseAdvanceWidths(GlyphTypeface font, Dictionary tables)
+		{
+			byte[] hmtx = tables["hmtx"];
+
+			//2 	uint16	    Advance width, in font design units.
+			//2 	int16	    Left sidebearing, in font design units.
+
+			if (hmtx != null)
+			{
+				font.AdvanceWidths = new Dictionary<ushort, double>();
+				for (ushort i = 0; i < font.HorizontalMetricCount ; i++)
+				{
+					double value = ConverBigEndianToUInt16(hmtx, i * 4) / ((double)font.UnitsPerEm);
+					font.AdvanceWidths[i] = value;
+				}
+			}
+		}
+
+		private static void ParseAdvanceHeights(GlyphTypeface font, Dictionary tables)
+		{
+			byte[] vmtx = tables["vmtx"];
+
+			//2 	uint16	    Advance height, in font design units.
+			//2 	int16	    Top sidebearing, in font design units.
+
+			if (vmtx != null)
+			{
+				font.AdvanceHeights = new Dictionary<ushort, double>();
+				for (ushort i = 0; i < font.HorizontalMetricCount; i++)
+				{
+					double value = ConverBigEndianToUInt16(vmtx, i * 4) / ((double)font.UnitsPerEm);
+					font.AdvanceHeights[i] = value;
+				}
+			}
+		}
+
+        // Read a fixed number of bytes it from the stream
+        private static byte[] ReadBytes(Stream stream, int length)
+        {
+            if (length < 0 || length > stream.Length - stream.Position)
+            {
+                throw new IOException(Resources.UnexpectedEndOfStream);
+            }
+
+            byte[] buffer = new byte[length];
+            int read;
+            if ((read = stream.Read(buffer, 0, length)) == length)
+            {
+                return buffer;
+			}
+			else
+			{
+				throw new IOException(Resources.UnexpectedEndOfStream);
+			}
+        }
+
+        // Convert two bytes big-endian to ushort
+        private static ushort ConverBigEndianToUInt16(byte[] buffer, int offset)
+        {
+            ushort data = (ushort)(buffer[offset + 1] | (buffer[offset + 0] << 8));
+            return data;
+        }
+
+		// Convert two bytes big-endian to short
+		private static short ConverBigEndianToInt16(byte[] buffer, int offset)
+		{
+			short data = (short)(buffer[offset + 1] | (buffer[offset + 0] << 8));
+			return data;
+		}
+
+        // Convert four bytes big-endian to uint
+        private static uint ConverBigEndianToUInt32(byte[] buffer, int offset)
+        {
+            uint data = (uint)(buffer[offset + 3] | buffer[offset + 2] << 8 | buffer[offset + 1] << 16 | buffer[offset + 0] << 24);
+            return data;
+        }
+
+        // Table dictionary with an indexer that returns null for missing tags.
+		private class Dictionary
+        {
+            private System.Collections.Generic.Dictionary<string, byte[]> dictionary;
+
+            public Dictionary() { dictionary = new System.Collections.Generic.Dictionary<string, byte[]>(); }
+
+			public byte[] this[string key]
+            {
+                get
+                {
+                    byte[] value;
+                    if (dictionary.TryGetValue(key, out value))
+                    {
+                        return value;
+                    }
+
+                    return null;
+                }
+                set { dictionary[key] = value; }
+            }
+        }
+
+		#endregion
+    }
+}
