@@ -8,7 +8,6 @@ using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using System.Windows.Printing;
 using Selvorix.Documents.Controls.Commands;
-using Selvorix.Documents.Resources;
 using SWM = System.Windows.Media;
 
 namespace Selvorix.Documents.Controls

@@ -86,9 +86,9 @@ namespace Selvorix.Documents.Controls
                 if (isThumbnailPending == true)
                 {
                     if (value == true)
-                        Owner.aRoTmPND8(this);
+                        Owner.AddPageContext(this);
                     else
-                        Owner.aNt9XULto(this);
+                        Owner.RemovePageContext(this);
                 }
             }
         }
