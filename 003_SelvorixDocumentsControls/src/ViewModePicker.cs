@@ -11,7 +11,7 @@ namespace Selvorix.Documents.Controls
         static ViewModePicker()
         {
             SelectedViewModeProperty = DependencyProperty.Register(
-                "ViewMode",
+                "SelectedViewMode",
                 typeof(ViewMode),
                 typeof(ViewModePicker),
                 new PropertyMetadata(null, OnSelectedViewModeChanged));
