@@ -6,7 +6,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Windows.Navigation;
 using Selvorix.Documents.Controls;
-using SharpZipLib;
+using Selvorix.Documents.IO;
 
 namespace Selvorix.XPSViewer
 {
@@ -20,8 +20,10 @@ namespace Selvorix.XPSViewer
             this.Loaded += delegate
             {
                 // The package is opened only after Loaded, when the named controls and the data
-                // source exist.
-                this.DataSource.PackageReader = new SharpZipPackageReader(new Uri("Sample.xps", UriKind.Relative));
+                // source exist. The book is handed the pages again whenever the document changes.
+                var pages = this.DataSource.CreatePageCollection();
+                pages.CollectionChanged += delegate { this.book.SetData(new BookDataProvider(pages)); };
+                this.DataSource.PackageReader = new DefaultPackageReader(new Uri("DM.xps", UriKind.Relative));
                 this.ApplySkin();
             };
         }
@@ -40,7 +42,7 @@ namespace Selvorix.XPSViewer
 
         public void ApplySkin()
         {
-            App.RefreshSkin(
+            App.ApplyAppearance(
                 this.LayoutRoot, 
                 this.rctThumb,
                 this.rctToolbar, 

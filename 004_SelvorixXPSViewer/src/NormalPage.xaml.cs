@@ -27,7 +27,7 @@ namespace Selvorix.XPSViewer
             // The page collection is created from DataSource before the package reader is set. The
             // skin is applied last, once the named parts of the page exist.
             m_pages = DataSource.CreatePageCollection();
-            DataSource.PackageReader = new SharpZipLib.SharpZipPackageReader(new System.Uri("DM.xps", System.UriKind.Relative));
+            DataSource.PackageReader = new Selvorix.Documents.IO.DefaultPackageReader(new System.Uri("DM.xps", System.UriKind.Relative));
             ApplySkin();
         }
 

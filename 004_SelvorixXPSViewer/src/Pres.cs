@@ -31,14 +31,13 @@ namespace Selvorix.XPSViewer
         {
             try
             {
-                var set = XPSConvertSettings.Deserialize(settings);
+                var set = XPSConvertSettings.LoadFromString(settings);
                 var xml = Appearance.LoadFromString(app);
                 // The settings and appearance are stored before the skin is applied, so they stay
                 // replaced even if the cast below fails.
                 App.settings = set;
                 App.app = xml;
 
-                App.settings.ViewMode = ViewMode.Slideshow;
                 switch (App.settings.ViewMode)
                 {     
                     case ViewMode.Scroll:
@@ -72,7 +71,7 @@ namespace Selvorix.XPSViewer
         {
             try
             {
-                var set = XPSConvertSettings.Deserialize(settings);
+                var set = XPSConvertSettings.LoadFromString(settings);
                 var xml = Appearance.LoadFromString(app);
                 App.settings = set;
                 App.app = xml;

@@ -30,7 +30,7 @@ namespace Selvorix.XPSViewer
         /// </summary>
         void ScrollPage_Loaded(object sender, RoutedEventArgs e)
         {
-            DataSource.PackageReader = new SharpZipLib.SharpZipPackageReader(new System.Uri("DM.xps", System.UriKind.Relative));
+            DataSource.PackageReader = new Selvorix.Documents.IO.DefaultPackageReader(new System.Uri("DM.xps", System.UriKind.Relative));
             ApplySkin();
         }
 
