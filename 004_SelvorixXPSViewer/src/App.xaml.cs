@@ -187,7 +187,7 @@ namespace Selvorix.XPSViewer
         /// that the behaviours and Grid_MouseLeftButtonDown reach. The layout root has three rows
         /// (toolbar area on top, content, toolbar area at the bottom) and three columns (thumbnail
         /// list on the left, viewer, thumbnail list on the right); the toolbar and the viewer frame
-        /// hold a Panel with a TiledBackground for a texture. viewModePicker is null but in the
+        /// hold a Panel with a TiledBackground for a texture. viewModePicker is null except in the
         /// scroll view. A colour that is not hex throws from ToColor.
         /// </summary>
         internal static void ApplyAppearance(Grid layoutRoot, Border rctThumb, Border rctToolbar, PageNavigator navigator,
