@@ -11,19 +11,11 @@ namespace Selvorix.Tests
     public class ServiceTests
     {
         /// <summary>
-        /// The service as its project builds it: 007_…/bin/CONFIGURATION/net48, beside
-        /// tests/Selvorix.Tests/bin/CONFIGURATION/net48.
+        /// The service as its project builds it, in the same configuration as the tests.
         /// </summary>
-        static readonly string service = ServicePath();
+        static readonly string service = Path.Combine(TestFiles.Root, "007_SelvorixOffice2SilverlightService", "bin", TestFiles.Output.Parent.Name, TestFiles.Output.Name, "office2silverlight.exe");
 
-        static string ServicePath()
-        {
-            DirectoryInfo output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            string root = output.Parent.Parent.Parent.Parent.Parent.FullName;
-            return Path.Combine(root, "007_SelvorixOffice2SilverlightService", "bin", output.Parent.Name, output.Name, "office2silverlight.exe");
-        }
-
-        static Process Start(string arguments)
+        internal static Process Start(string arguments)
         {
             ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + service + "\" " + arguments);
             info.UseShellExecute = false;

@@ -10,6 +10,16 @@ namespace Selvorix.Tests
     /// </summary>
     static class TestFiles
     {
+        /// <summary>
+        /// This test assembly's folder, tests/Selvorix.Tests/bin/CONFIGURATION/net48.
+        /// </summary>
+        public static readonly DirectoryInfo Output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+
+        /// <summary>
+        /// The project's top folder.
+        /// </summary>
+        public static readonly string Root = Output.Parent.Parent.Parent.Parent.Parent.FullName;
+
         public static string NewFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "o2sl-test-" + Guid.NewGuid().ToString("N"));
