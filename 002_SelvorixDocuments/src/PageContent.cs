@@ -26,6 +26,8 @@ namespace Selvorix.Documents
         private double width;
         private double height;
         private IEnumerable<LinkTarget> linkTargets;
+        private bool isStoryFragmentPartLoaded;
+        private string source;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="PageContent"/> class.
@@ -66,6 +68,26 @@ namespace Selvorix.Documents
             {
                 hasOutline = value;
             }
+        }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the page's relationships (and with them its
+        /// story fragments) have been requested.
+        /// </summary>
+        internal bool IsStoryFragmentPartLoaded
+        {
+            get { return isStoryFragmentPartLoaded; }
+            set { isStoryFragmentPartLoaded = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the raw markup of the page part, when it has been read already; the page
+        /// parser then uses it instead of reading the part again.
+        /// </summary>
+        internal string Source
+        {
+            get { return source; }
+            set { source = value; }
         }
 
         /// <summary>

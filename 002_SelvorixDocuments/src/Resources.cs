@@ -85,6 +85,24 @@ namespace Selvorix.Documents {
             }
         }
         
+        public static string FontCanoBeNull {
+            get {
+                return ResourceManager.GetString("FontCanoBeNull", resourceCulture);
+            }
+        }
+        
+        public static string FontIndexOutOfRange {
+            get {
+                return ResourceManager.GetString("FontIndexOutOfRange", resourceCulture);
+            }
+        }
+        
+        public static string GlyphCanoBeNull {
+            get {
+                return ResourceManager.GetString("GlyphCanoBeNull", resourceCulture);
+            }
+        }
+        
         /// <summary>
         /// Message text for a header whose declared length runs past the end of the available
         /// stream data.
@@ -165,6 +183,12 @@ namespace Selvorix.Documents {
         public static string NonUIThreadRequired {
             get {
                 return ResourceManager.GetString("NonUIThreadRequired", resourceCulture);
+            }
+        }
+        
+        public static string NotSystemTypefaceUri {
+            get {
+                return ResourceManager.GetString("NotSystemTypefaceUri", resourceCulture);
             }
         }
         

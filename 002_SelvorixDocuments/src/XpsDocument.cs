@@ -56,6 +56,22 @@ namespace Selvorix.Documents
             }
         }
 
+        /// <summary>
+        /// Gets the cache of the bitmaps decoded for this document's pages.
+        /// </summary>
+        internal SimpleCache<BitmapSource> GetImageCache()
+        {
+            return this.ImageCache;
+        }
+
+        /// <summary>
+        /// Gets the cache of the fonts loaded from this document's package.
+        /// </summary>
+        internal GlyphsCache GetFontCache()
+        {
+            return this.GlyphsCache;
+        }
+
         #endregion Methods
 
         #region Properties
@@ -87,6 +103,8 @@ namespace Selvorix.Documents
         public FixedDocumentSequence FixedDocumentSequence { get; internal set; }
 
         public AnnotationStore Annotations { get; internal set; }
+
+        public XpsThumbnail Thumbnail { get; internal set; }
 
         #endregion
     }

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Browser;
-using Selvorix.Documents.Utilities;
 using Selvorix.Documents.IO;
-using Selvorix.Documents.Primitives;
 namespace Selvorix.Documents.DocumentStructures
 {
     /// <summary>

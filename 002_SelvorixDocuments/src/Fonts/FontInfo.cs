@@ -31,5 +31,14 @@ namespace Selvorix.Documents.Fonts
         /// </summary>
         /// <value>The associated stream.</value>
         internal Stream FontStream { get; set; }
+
+        /// <summary>
+        /// Keeps the stream the font was parsed from, which the face and source parsers read.
+        /// </summary>
+        /// <param name="fontStream">The readable, seekable font stream.</param>
+        internal void Initialize(Stream fontStream)
+        {
+            this.FontStream = fontStream;
+        }
     }
 }

@@ -20,6 +20,12 @@ namespace Selvorix.Documents.Fonts
 
         public char[] Characters { get; internal set; }
 
+        /// <summary>
+        /// Ratio of the run's bounds width to the width of its Glyphs element (above 1 when the
+        /// run is scaled up on its way to the target element).
+        /// </summary>
+        public double EmScale { get; internal set; }
+
         public double FontRenderingEmSize { get; internal set; }
 
         public ushort[] GlyphIndices { get; internal set; }

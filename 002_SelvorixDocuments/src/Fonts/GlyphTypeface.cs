@@ -53,6 +53,11 @@ namespace Selvorix.Documents.Fonts
         public int GlyphCount { get; internal set; }
 
         /// <summary>
+        /// Number of advance entries in the hmtx (and vmtx) table.
+        /// </summary>
+        public ushort HorizontalMetricCount { get; internal set; }
+
+        /// <summary>
         /// Kept internal as raw ushort values, like SerifStyle and Style, rather than exposed as
         /// typed properties.
         /// </summary>
@@ -64,6 +69,11 @@ namespace Selvorix.Documents.Fonts
 
         public IDictionary<int, string> ManufacturerNames { get; internal set; }
 
+        /// <summary>
+        /// Raw value read from the post table.
+        /// </summary>
+        public ushort Quality { get; internal set; }
+
         internal ushort? SerifStyle { get; set; }
 
         public IDictionary<int, string> SampleTexts { get; internal set; }
@@ -71,6 +81,11 @@ namespace Selvorix.Documents.Fonts
         internal ushort Style { get; set; }
 
         public IDictionary<int, string> Trademarks { get; internal set; }
+
+        /// <summary>
+        /// Design units per em; the metrics above are divided by it, so they are in ems.
+        /// </summary>
+        public ushort UnitsPerEm { get; internal set; }
 
         public IDictionary<int, string> VendorUrls { get; internal set; }
 

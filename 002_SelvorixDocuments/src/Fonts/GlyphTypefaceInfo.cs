@@ -2,6 +2,7 @@ using System;
 using System.Windows.Media;
 using System.Collections.Generic;
 using System.Windows;
+using System.Windows.Documents;
 
 namespace Selvorix.Documents.Fonts
 {
@@ -15,11 +16,11 @@ namespace Selvorix.Documents.Fonts
         /// </summary>
         static Dictionary<string, GlyphTypefaceInfo> systemTypefaces = CreateSystemTypefacesDictionary();
 
-        GlyphTypeface typeface;
+        System.Windows.Media.GlyphTypeface typeface;
 
         Uri uri;
 
-        private GlyphTypefaceInfo(GlyphTypeface typeface)
+        private GlyphTypefaceInfo(System.Windows.Media.GlyphTypeface typeface)
         {
             this.typeface = typeface;
             FontFileName = typeface.FontFileName;
@@ -31,7 +32,7 @@ namespace Selvorix.Documents.Fonts
             var typefacesByFileName = new Dictionary<string, GlyphTypefaceInfo>();
             foreach (var typeface in System.Windows.Media.Fonts.SystemTypefaces)
             {
-                GlyphTypeface glyphTypeface;
+                System.Windows.Media.GlyphTypeface glyphTypeface;
                 // Typefaces that yield no GlyphTypeface are left out.
                 if (typeface.TryGetGlyphTypeface(out glyphTypeface))
                 {

@@ -35,12 +35,11 @@ namespace Selvorix.Documents.IO
             // These are written as attributes, so this must be called right after the root start
             // tag and before any child element is written.
             this.WriteAttributeString(WebPackageConstants.Xmlns,     WebPackageConstants.XamlNamespace);
-            // The four-argument overload gives prefix null, so the WebPackageConstants value
-            // passed as local name becomes the attribute name, in the namespace given as the
-            // second argument.
-            this.WriteAttributeString(WebPackageConstants.XmlnsX,    WebPackageConstants.XamlXNamespace,       null, WebPackageConstants.Interactivity);
-            this.WriteAttributeString(WebPackageConstants.XmlnsI,    WebPackageConstants.InteractivityNamespace, null, WebPackageConstants.Interactivity);
-            this.WriteAttributeString(WebPackageConstants.XmlnsWebs, WebPackageConstants.WebsNamespace,         null, WebPackageConstants.Websor);
+            // The four-argument overload takes the prefix first: "xmlns" with the local name "x"
+            // declares xmlns:x, and so on.
+            this.WriteAttributeString(WebPackageConstants.Xmlns, WebPackageConstants.XmlnsX,    null, WebPackageConstants.XamlXNamespace);
+            this.WriteAttributeString(WebPackageConstants.Xmlns, WebPackageConstants.XmlnsI,    null, WebPackageConstants.InteractivityNamespace);
+            this.WriteAttributeString(WebPackageConstants.Xmlns, WebPackageConstants.XmlnsWebs, null, WebPackageConstants.WebsNamespace);
         }
 
         /// <summary>
@@ -119,10 +118,7 @@ namespace Selvorix.Documents.IO
         /// </summary>
         public virtual void WriteHyperlinkBehavior()
         {
-            // The two-argument overload is called with namespace first and name second, so
-            // BehaviorsNamespace is taken as the local name and HyperlinkBehavior as the
-            // namespace.
-            bool writeElements = this.WriteStartElement(WebPackageConstants.BehaviorsNamespace, WebPackageConstants.HyperlinkBehavior);
+            bool writeElements = this.WriteStartElement(WebPackageConstants.HyperlinkBehavior, WebPackageConstants.BehaviorsNamespace);
 
             if (writeElements)
             {
@@ -135,8 +131,7 @@ namespace Selvorix.Documents.IO
         /// </summary>
         public virtual void WriteImageBehavior()
         {
-            // The same argument order applies here as in WriteHyperlinkBehavior.
-            bool writeElements = this.WriteStartElement(WebPackageConstants.BehaviorsNamespace, WebPackageConstants.ImageBehavior);
+            bool writeElements = this.WriteStartElement(WebPackageConstants.ImageBehavior, WebPackageConstants.BehaviorsNamespace);
 
             if (writeElements)
             {

@@ -1,5 +1,3 @@
-using Selvorix.Documents.GlyphIndexers;
-
 namespace Selvorix.Documents.IO
 {
     using System;

@@ -121,7 +121,7 @@ namespace Selvorix.Documents.IO
                             // it succeeds.
                             using (var stream = kvp.Value.Stream)
                             {
-                                _bitmaps[uri] = ParserHelper.LoadBitmap(kvp.Value);
+                                _bitmaps[uri] = ParserHelper.CreateBitmap(kvp.Value);
                             }
                         }
                         catch (Exception)
@@ -169,7 +169,7 @@ namespace Selvorix.Documents.IO
                     }
                 }
 
-                if (!License.IsLicensed)
+                if (!License.IsValid)
                     AddWatermark(page);
 
                 // Commits images added to the document's cache while this page was resolved.
@@ -231,7 +231,7 @@ namespace Selvorix.Documents.IO
                     GlyphTypeface face;
                     if (fontCache.TryGetFontFace(uri, out face))
                     {
-                        GlyphHelper.SetFontFace(glyphs, face);
+                        GlyphHelper.SetGlyphTypeface(glyphs, face);
                     }
                 }
             }

@@ -291,7 +291,7 @@ namespace Selvorix.Documents.IO
             Exception error = null;
             bool cancelled = false;
 
-            FixedPage fixedPage = null;
+            PackageReaderResult fixedPage = null;
 
             try
             {
@@ -631,7 +631,7 @@ namespace Selvorix.Documents.IO
                         // Pars 'DocumentThumbnail' part.
                         fixedDocument.Thumbnail = new XpsThumbnail(owner, relationship.TargetUri);
                     }
-                    else if (relationship.RelationshipType == "http://schemas.microsoft.com/xps/2005/06/required-resource")
+                    else if (relationship.RelationshipType == "http://schemas.microsoft.com/xps/2005/06/printticket")
                     {
                         // Parse 'PrintTicket' part.
                         fixedDocument.PrintTicket = LoadPrintTicket(owner.PackageReader, relationship.TargetUri);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.Contracts;
 using System.Linq;
+using Selvorix.Documents.ComponentModel;
 
 namespace Selvorix.Documents.Search
 {

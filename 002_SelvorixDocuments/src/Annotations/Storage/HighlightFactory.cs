@@ -9,6 +9,14 @@ namespace Selvorix.Documents.Annotations.Storage
     /// </summary>
     public class HighlightFactory : TextAnnotationFactory<Highlight>
     {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="HighlightFactory"/> class for <see cref="Highlight.TypeHighlight"/>.
+        /// </summary>
+        public HighlightFactory()
+            : base(Highlight.TypeHighlight)
+        {
+        }
+
         public override Highlight CreateAnnotation()
         {
             return new Highlight();

@@ -26,7 +26,7 @@ namespace Selvorix.Documents.Annotations.Storage
             // Reads every TextRange below the element, not only direct children, so ranges nested
             // under the TextRanges wrapper that Write emits are found. A missing attribute makes
             // the int cast throw.
-            foreach (var range in element.Descendants(XName.Get("TextRange", AnnotationStore.Namescapace))
+            foreach (var range in element.Descendants(XName.Get("TextRange", AnnotationStore.NamespaceAnnotations))
                 .Select(c => new TextRange(new TextPointer((int)c.Attribute("StartPageNumber"), (int)c.Attribute("StartTextIndex")), new TextPointer((int)c.Attribute("EndPageNumber"), (int)c.Attribute("EndTextIndex")))))
             {
                 annotation.TextRanges.Add(range);
@@ -42,7 +42,7 @@ namespace Selvorix.Documents.Annotations.Storage
             var element = base.Write(annotation);
             // All ranges go into one TextRanges wrapper; an annotation with no ranges still gets
             // an empty wrapper.
-            element.Add(new XElement(XName.Get("TextRanges", AnnotationStore.Namescapace), from range in annotation.TextRanges select new XElement(XName.Get("TextRange", AnnotationStore.Namescapace), 
+            element.Add(new XElement(XName.Get("TextRanges", AnnotationStore.NamespaceAnnotations), from range in annotation.TextRanges select new XElement(XName.Get("TextRange", AnnotationStore.NamespaceAnnotations), 
                     new XAttribute("StartPageNumber", range.Start.PageNumber),
                     new XAttribute("StartTextIndex", range.Start.TextIndex),
                     new XAttribute("EndPageNumber", range.End.PageNumber),

@@ -1,0 +1,37 @@
+using System;
+using System.Xml.Linq;
+
+namespace Selvorix.Documents.Annotations.Storage
+{
+	public abstract partial class AnnotationFactory<T>
+	{
+		/// <summary>
+		/// Creates an annotation from its XML element: the identifier, the two times and the
+		/// authors that <see cref="Write"/> stored. A missing identifier or time keeps the new
+		/// annotation's own value.
+		/// </summary>
+		/// <param name="element">The annotation element.</param>
+		/// <returns>The annotation read.</returns>
+		/// <exception cref="ArgumentNullException">
+		/// <para>element is null.</para>
+		/// </exception>
+		protected virtual T Read(XElement element)
+		{
+			if (element == null)
+				throw new ArgumentNullException("element");
+
+			T annotation = CreateAnnotation();
+			annotation.Id = (Guid?)element.Attribute(XAnnotationStreamWriter.AttributeId) ?? annotation.Id;
+			annotation.CreationTime = (DateTime?)element.Attribute(XAnnotationStreamWriter.AttributeCreationTime) ?? annotation.CreationTime;
+			annotation.LastModificationTime = (DateTime?)element.Attribute(XAnnotationStreamWriter.AttributeLastModificationTime) ?? annotation.LastModificationTime;
+			foreach (XElement authors in element.Elements(XNamespace30.XAnnotationAnnotationName))
+			{
+				foreach (XElement author in authors.Elements(XNamespace30.XAnnotationAnnotationName))
+				{
+					annotation.Authors.Add(author.Value);
+				}
+			}
+			return annotation;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+namespace Selvorix.Documents.Annotations.Storage
+{
+    using System.Xml.Linq;
+
+    /// <summary>
+    /// Element names of the stored annotation format.
+    /// </summary>
+    public static class XNamespace30
+    {
+        /// <summary>
+        /// The name of the element that holds the authors of an annotation, and of each author
+        /// element inside it.
+        /// </summary>
+        public static readonly XName XAnnotationAnnotationName = XName.Get("Author", AnnotationStore.NamespaceAnnotations);
+    }
+}
