@@ -71,7 +71,9 @@ namespace Selvorix.Tests
         public void Dispose()
         {
             StopService();
-            nginx.Kill();
+            // Killing nginx's master would leave its worker serving the port.
+            Start("nginx", "-p \"" + Folder + "/\" -c nginx.conf -s stop", Folder).WaitForExit();
+            nginx.WaitForExit();
             fastCgi.Kill();
         }
     }
