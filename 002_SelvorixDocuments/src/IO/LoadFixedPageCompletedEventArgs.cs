@@ -169,7 +169,7 @@ namespace Selvorix.Documents.IO
                     }
                 }
 
-                if (!License.IsValid)
+                if (!Selvorix.Documents.License.IsValid)
                     AddWatermark(page);
 
                 // Commits images added to the document's cache while this page was resolved.
