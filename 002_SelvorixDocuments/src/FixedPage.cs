@@ -49,11 +49,6 @@ namespace Selvorix.Documents
         public static readonly DependencyProperty TextProperty =
             DependencyProperty.RegisterAttached("Text", typeof(string), typeof(FixedPage), null);
 
-        /// <summary>
-        /// What separates the text of two glyph runs on different lines.
-        /// </summary>
-        private const char LineSeparator = '\n';
-
         private string text;
         private bool isLoaded;
         private List<GlyphsText> glyphsTexts;
@@ -108,7 +103,7 @@ namespace Selvorix.Documents
 
         /// <summary>
         /// Gets the text of the page: the text of its glyph runs in document order, as
-        /// <see cref="AppendGlyphsText"/> joins them. Setting it maps the runs onto it.
+        /// <see cref="PageText.Append"/> joins them. Setting it maps the runs onto it.
         /// </summary>
         public string Text
         {
@@ -385,47 +380,11 @@ namespace Selvorix.Documents
         }
 
         /// <summary>
-        /// Appends the text of one glyph run to the page text. Runs on different lines (another
-        /// OriginY) are separated by a line break, runs on the same line by a space unless one
-        /// of them already has whitespace there. The page parser builds
-        /// <see cref="PageContent.Text"/> with this too, so both agree on every index.
-        /// </summary>
-        /// <param name="pageText">The page text so far.</param>
-        /// <param name="glyphsText">The text of the run.</param>
-        /// <param name="originY">The OriginY of the run.</param>
-        /// <param name="lastOriginY">The OriginY of the previous run with text; updated.</param>
-        /// <returns>The index the run's text starts at.</returns>
-        internal static int AppendGlyphsText(StringBuilder pageText, string glyphsText, double originY, ref double lastOriginY)
-        {
-            if (string.IsNullOrEmpty(glyphsText))
-            {
-                return pageText.Length;
-            }
-
-            if (pageText.Length > 0)
-            {
-                if (originY != lastOriginY)
-                {
-                    pageText.Append(LineSeparator);
-                }
-                else if (!char.IsWhiteSpace(pageText[pageText.Length - 1]) && !char.IsWhiteSpace(glyphsText[0]))
-                {
-                    pageText.Append(' ');
-                }
-            }
-
-            lastOriginY = originY;
-            int start = pageText.Length;
-            pageText.Append(glyphsText);
-            return start;
-        }
-
-        /// <summary>
         /// Returns the text a glyph run adds to the page text.
         /// </summary>
         internal static string GetGlyphsText(Glyphs glyphs)
         {
-            return GetText(glyphs) ?? GlyphHelper.DecodeIndicString(glyphs.UnicodeString);
+            return GetText(glyphs) ?? PageText.Decode(glyphs.UnicodeString);
         }
 
         private static double Distance(Rect rect, Point point)
@@ -461,7 +420,7 @@ namespace Selvorix.Documents
             foreach (Glyphs glyphs in LogicalDescendants(this).OfType<Glyphs>())
             {
                 string glyphsText = GetGlyphsText(glyphs) ?? string.Empty;
-                int start = AppendGlyphsText(pageText, glyphsText, glyphs.OriginY, ref lastOriginY);
+                int start = PageText.Append(pageText, glyphsText, glyphs.OriginY, ref lastOriginY);
                 runs.Add(new GlyphsText(glyphs, start, glyphsText));
             }
 

@@ -765,7 +765,7 @@ namespace Selvorix.Documents.IO
             double originY;
             double.TryParse((string)glyphs.Attribute("OriginY"), NumberStyles.Float, CultureInfo.InvariantCulture, out originY);
 
-            FixedPage.AppendGlyphsText(this.text, GlyphHelper.DecodeIndicString(unicodeString), originY, ref this.lastOriginY);
+            PageText.Append(this.text, PageText.Decode(unicodeString), originY, ref this.lastOriginY);
         }
 
         /// <summary>
