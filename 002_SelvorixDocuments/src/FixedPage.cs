@@ -520,9 +520,17 @@ namespace Selvorix.Documents
                 // The run's typeface, when its font came from the package, gives the advances the
                 // markup leaves out.
                 GlyphRun glyphRun = GlyphHelper.GetGlyphRun(this.Glyphs);
-                if (glyphRun == null && GlyphHelper.RebuildGlyphRun(this.Glyphs, null))
+                try
                 {
-                    glyphRun = GlyphHelper.GetGlyphRun(this.Glyphs);
+                    if (glyphRun == null && GlyphHelper.RebuildGlyphRun(this.Glyphs, null))
+                    {
+                        glyphRun = GlyphHelper.GetGlyphRun(this.Glyphs);
+                    }
+                }
+                catch (Exception)
+                {
+                    // A font whose tables can't be read leaves the run to the markup's advances.
+                    glyphRun = null;
                 }
 
                 if (glyphRun != null)
