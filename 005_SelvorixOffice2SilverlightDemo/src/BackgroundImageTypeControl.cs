@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
+using Selvorix.XPSViewer.Viewer;
 
 
 namespace Selvorix.Office2Silverlight.Demo {

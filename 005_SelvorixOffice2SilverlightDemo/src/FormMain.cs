@@ -6,6 +6,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using Selvorix.Office2Silverlight;
+using Selvorix.XPSViewer.Viewer;
+// The viewer's theme, not System.Windows.Forms.Appearance.
+using Appearance = Selvorix.XPSViewer.Viewer.Appearance;
 
 namespace Selvorix.Office2Silverlight.Demo
 {
@@ -2639,11 +2642,11 @@ namespace Selvorix.Office2Silverlight.Demo
             this.cbThemeBackgroundMode.FormattingEnabled = true;
             this.cbThemeBackgroundMode.Items.AddRange(new object[] {
             BackgroundMode.Image,
-            BackgroundMode.Transparent,
+            BackgroundMode.Default,
             BackgroundMode.Image,
-            BackgroundMode.Transparent,
+            BackgroundMode.Default,
             BackgroundMode.Image,
-            BackgroundMode.Transparent});
+            BackgroundMode.Default});
             this.cbThemeBackgroundMode.Location = new System.Drawing.Point(17, 35);
             this.cbThemeBackgroundMode.Name = "cbThemeBackgroundMode";
             this.cbThemeBackgroundMode.Size = new System.Drawing.Size(115, 21);
@@ -2664,11 +2667,11 @@ namespace Selvorix.Office2Silverlight.Demo
             this.cbThemeToolbarBackgroundMode.FormattingEnabled = true;
             this.cbThemeToolbarBackgroundMode.Items.AddRange(new object[] {
             BackgroundMode.Image,
-            BackgroundMode.Transparent,
+            BackgroundMode.Default,
             BackgroundMode.Image,
-            BackgroundMode.Transparent,
+            BackgroundMode.Default,
             BackgroundMode.Image,
-            BackgroundMode.Transparent});
+            BackgroundMode.Default});
             this.cbThemeToolbarBackgroundMode.Location = new System.Drawing.Point(52, 15);
             this.cbThemeToolbarBackgroundMode.Name = "cbThemeToolbarBackgroundMode";
             this.cbThemeToolbarBackgroundMode.Size = new System.Drawing.Size(172, 21);
@@ -2737,11 +2740,11 @@ namespace Selvorix.Office2Silverlight.Demo
             this.cbThemeViewerBackgroundMode.FormattingEnabled = true;
             this.cbThemeViewerBackgroundMode.Items.AddRange(new object[] {
             BackgroundMode.Image,
-            BackgroundMode.Transparent,
+            BackgroundMode.Default,
             BackgroundMode.Image,
-            BackgroundMode.Transparent,
+            BackgroundMode.Default,
             BackgroundMode.Image,
-            BackgroundMode.Transparent});
+            BackgroundMode.Default});
             this.cbThemeViewerBackgroundMode.Location = new System.Drawing.Point(52, 15);
             this.cbThemeViewerBackgroundMode.Name = "cbThemeViewerBackgroundMode";
             this.cbThemeViewerBackgroundMode.Size = new System.Drawing.Size(172, 21);
@@ -3467,9 +3470,9 @@ namespace Selvorix.Office2Silverlight.Demo
 
         private void cbThumbStyle_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // The show-on-start option, the position and the indents apply only to the ThumbsPanel
-            // style, so all of them are enabled or disabled together.
-            chkAppShowThumb.Enabled = gbThumbs.Enabled = (ThumbnailsStyle)cbThumbStyle.SelectedItem == ThumbnailsStyle.ThumbsPanel;
+            // The show-on-start option, the position and the indents apply only to the List style
+            // (the side panel of thumbnails), so all of them are enabled or disabled together.
+            chkAppShowThumb.Enabled = gbThumbs.Enabled = (ThumbnailsStyle)cbThumbStyle.SelectedItem == ThumbnailsStyle.List;
 
         }
 
