@@ -24,6 +24,7 @@ namespace Selvorix.Tests
         public FormMain Form { get; private set; }
         public readonly Queue<string> Answers = new Queue<string>();
         public readonly List<string> Messages = new List<string>();
+        Form seenDialog;
 
         /// <summary>
         /// The one thread all windows run on: Mono's WinForms hands the worker's completion to
@@ -143,6 +144,13 @@ namespace Selvorix.Tests
                 FileDialog dialog = owner == null ? null : owner.GetValue(open) as FileDialog;
                 if (dialog != null)
                 {
+                    // Answered a tick after it opens: Mono's dialog draws the thumbnails of the
+                    // folder's images through this thread, and closing it while it does hangs.
+                    if (open != seenDialog)
+                    {
+                        seenDialog = open;
+                        continue;
+                    }
                     if (Answers.Count == 0)
                     {
                         open.DialogResult = DialogResult.Cancel;
