@@ -14,22 +14,22 @@ namespace Selvorix.Documents.IO
         /// <summary>
         /// The default namespace of the page: Silverlight's elements.
         /// </summary>
-        public const string XamlNamespace = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
+        public const string XamlNamespace = Selvorix.Documents.Xmlns.XamlPresentation;
 
         /// <summary>
         /// The prefix of the XAML language namespace.
         /// </summary>
-        public const string XmlnsX = "x";
+        public const string XmlnsX = Selvorix.Documents.Xmlns.PrefixXaml;
 
         /// <summary>
         /// The XAML language namespace.
         /// </summary>
-        public const string XamlXNamespace = "http://schemas.microsoft.com/winfx/2006/xaml";
+        public const string XamlXNamespace = Selvorix.Documents.Xmlns.Xaml;
 
         /// <summary>
         /// The prefix of the Blend behaviours namespace.
         /// </summary>
-        public const string XmlnsI = "i";
+        public const string XmlnsI = Selvorix.Documents.Xmlns.PrefixInteractivity;
 
         /// <summary>
         /// The Blend behaviours namespace, which holds <c>Interaction.Behaviors</c>.
