@@ -130,6 +130,15 @@ namespace Selvorix.Office2Silverlight
             return typeof(OfficeConverter).Assembly.GetName().Version.ToString();
         }
 
+        /// <summary>
+        /// Whether a valid licence key has been activated. No key is known to be valid, so the
+        /// converter is never licensed.
+        /// </summary>
+        bool IsLicensed
+        {
+            get { return false; }
+        }
+
         public string GetLicenseInfo()
         {
             ClearError();
@@ -271,7 +280,8 @@ namespace Selvorix.Office2Silverlight
                     using (Stream source = File.OpenRead(image.Value))
                         AddEntry(xap, image.Key, source);
                 }
-                if (customLogo != null)
+                // The custom logo is a full-version feature: an unlicensed converter leaves it out.
+                if (IsLicensed && customLogo != null)
                 {
                     using (Stream target = xap.CreateEntry(CustomLogoEntry).Open())
                         customLogo.Save(target, ImageFormat.Png);
@@ -336,21 +346,26 @@ This document needs the Silverlight 5 plug-in.
         }
 
         /// <summary>
-        /// Writes the .exe: the template program followed by a zip of the settings and the first
-        /// page, and the zip's length in the last eight bytes, which the program reads back.
+        /// Writes the .exe: the template program followed by a zip of the settings and every
+        /// page (Page1.png, Page2.png, ...), and the zip's length in the last eight bytes, which
+        /// the program reads back.
         /// </summary>
         void WriteExe(string exePath, XPSConvertSettings packed)
         {
-            string page = Path.GetTempFileName();
+            string pages = Path.Combine(Path.GetTempPath(), "o2sl-pages-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pages);
             try
             {
-                XpsPageRenderer.RenderPage(document.XpsPath, 1, settings.ExeWindowWidth, page);
+                XpsPageRenderer.RenderPages(document.XpsPath, settings.ExeWindowWidth, Path.Combine(pages, "Page%d.png"));
                 MemoryStream payload = new MemoryStream();
                 using (ZipArchive zip = new ZipArchive(payload, ZipArchiveMode.Create, true))
                 {
                     AddText(zip, SettingsEntry, packed.SaveToString());
-                    using (Stream source = File.OpenRead(page))
-                        AddEntry(zip, "Page.png", source);
+                    for (int number = 1; File.Exists(Path.Combine(pages, "Page" + number + ".png")); number++)
+                    {
+                        using (Stream source = File.OpenRead(Path.Combine(pages, "Page" + number + ".png")))
+                            AddEntry(zip, "Page" + number + ".png", source);
+                    }
                 }
                 using (FileStream exe = File.Create(exePath))
                 {
@@ -362,7 +377,7 @@ This document needs the Silverlight 5 plug-in.
             }
             finally
             {
-                File.Delete(page);
+                Directory.Delete(pages, true);
             }
         }
 

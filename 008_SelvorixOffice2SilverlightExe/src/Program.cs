@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.IO.Compression;
@@ -9,8 +10,9 @@ namespace Selvorix.Office2Silverlight.Exe
 {
     /// <summary>
     /// A converted document as a stand-alone program. The converter appends to this program a zip
-    /// of the viewer settings and the document's first page, followed by the zip's length in
-    /// eight bytes; the window takes its title, size and border from the settings.
+    /// of the viewer settings and the document's pages (Page1.png, Page2.png, ...), followed by
+    /// the zip's length in eight bytes; the window shows the pages one under another, scrolling,
+    /// and takes its title, size and border from the settings.
     /// </summary>
     static class Program
     {
@@ -28,16 +30,19 @@ namespace Selvorix.Office2Silverlight.Exe
                 return;
             }
             XPSConvertSettings settings;
-            Image page;
+            List<Image> pages = new List<Image>();
             using (ZipArchive payload = new ZipArchive(new MemoryStream(program, (int)(program.Length - 8 - length), (int)length)))
             {
                 using (Stream stream = payload.GetEntry("XPSConvertSettings.xml").Open())
                     settings = XPSConvertSettings.LoadFromStream(stream);
-                using (Stream stream = payload.GetEntry("Page.png").Open())
+                for (int number = 1; payload.GetEntry("Page" + number + ".png") != null; number++)
                 {
-                    MemoryStream buffer = new MemoryStream();
-                    stream.CopyTo(buffer);
-                    page = Image.FromStream(buffer);
+                    using (Stream stream = payload.GetEntry("Page" + number + ".png").Open())
+                    {
+                        MemoryStream buffer = new MemoryStream();
+                        stream.CopyTo(buffer);
+                        pages.Add(Image.FromStream(buffer));
+                    }
                 }
             }
 
@@ -57,12 +62,19 @@ namespace Selvorix.Office2Silverlight.Exe
                     window.FormBorderStyle = FormBorderStyle.Sizable;
                     break;
             }
-            PictureBox view = new PictureBox();
-            view.Dock = DockStyle.Fill;
-            view.SizeMode = PictureBoxSizeMode.Zoom;
-            view.BackColor = Color.White;
-            view.Image = page;
-            window.Controls.Add(view);
+            window.AutoScroll = true;
+            window.BackColor = Color.White;
+            foreach (Image page in pages)
+            {
+                // Each page fills the window's width; brought to the front, it docks below the pages before it.
+                PictureBox view = new PictureBox();
+                view.Dock = DockStyle.Top;
+                view.SizeMode = PictureBoxSizeMode.Zoom;
+                view.Height = page.Height * window.ClientSize.Width / page.Width;
+                view.Image = page;
+                window.Controls.Add(view);
+                view.BringToFront();
+            }
             Application.Run(window);
         }
     }

@@ -3,7 +3,7 @@
 namespace Selvorix.Office2Silverlight
 {
     /// <summary>
-    /// Draws one page of an XPS document into a PNG file.
+    /// Draws pages of an XPS document into PNG files.
     /// </summary>
     internal static class XpsPageRenderer
     {
@@ -13,6 +13,15 @@ namespace Selvorix.Office2Silverlight
         public static void RenderPage(string xpsPath, int pageNumber, int width, string pngPath)
         {
             OfficeXpsPrinter.Run("mutool", string.Format("draw -q -w {0} -o \"{1}\" \"{2}\" {3}", width, pngPath, xpsPath, pageNumber));
+        }
+
+        /// <summary>
+        /// Draws every page of xpsPath, width pixels wide, into PNG files named by pngPattern,
+        /// whose %d is the page number (1-based).
+        /// </summary>
+        public static void RenderPages(string xpsPath, int width, string pngPattern)
+        {
+            OfficeXpsPrinter.Run("mutool", string.Format("draw -q -w {0} -o \"{1}\" \"{2}\"", width, pngPattern, xpsPath));
         }
     }
 }

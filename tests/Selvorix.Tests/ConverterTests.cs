@@ -165,7 +165,16 @@ namespace Selvorix.Tests
             Assert.Contains("<param name=\"source\" value=\"out.xap\" />", File.ReadAllText(Path.Combine(folder, "out.html")));
             using (Image thumbnail = Image.FromFile(Path.Combine(folder, "out.png")))
                 Assert.Equal(200, thumbnail.Width);
-            // The .exe is a program that opens a window showing the page, and stays up until closed.
+            // The .exe carries every page, read back as the program reads them.
+            byte[] program = File.ReadAllBytes(Path.Combine(folder, "out.exe"));
+            long length = BitConverter.ToInt64(program, program.Length - 8);
+            using (ZipArchive payload = new ZipArchive(new MemoryStream(program, (int)(program.Length - 8 - length), (int)length)))
+            {
+                Assert.NotNull(payload.GetEntry("Page1.png"));
+                Assert.NotNull(payload.GetEntry("Page2.png"));
+                Assert.Null(payload.GetEntry("Page3.png"));
+            }
+            // The .exe is a program that opens a window showing the pages, and stays up until closed.
             Process exe = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "out.exe") + "\"") { UseShellExecute = false });
             try
             {
@@ -179,7 +188,7 @@ namespace Selvorix.Tests
         }
 
         [Fact]
-        public void ConvertToSilverlight_CarriesTheCustomLogoAndItsLink()
+        public void ConvertToSilverlight_Unlicensed_LeavesTheCustomLogoAndItsLinkOut()
         {
             OfficeConverter converter = OpenXps();
             converter.CustomLogo = new Bitmap(16, 8);
@@ -189,10 +198,8 @@ namespace Selvorix.Tests
             converter.ConvertToSilverlight(xap);
 
             Assert.False(converter.ErrorReturned, converter.ErrorMessage);
-            Assert.Equal("http://logo.example/", TestFiles.ReadEntry(xap, "CustomLogoURL.txt"));
-            using (Stream logo = new ZipArchive(File.OpenRead(xap)).GetEntry("CustomLogo.png").Open())
-            using (Image image = Image.FromStream(logo))
-                Assert.Equal(16, image.Width);
+            Assert.Null(TestFiles.ReadEntry(xap, "CustomLogo.png"));
+            Assert.Null(TestFiles.ReadEntry(xap, "CustomLogoURL.txt"));
         }
 
         [Fact]

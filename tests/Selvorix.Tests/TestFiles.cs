@@ -28,7 +28,7 @@ namespace Selvorix.Tests
         }
 
         /// <summary>
-        /// A one-page XPS document with a blue rectangle on it.
+        /// A two-page XPS document with a blue rectangle on each page.
         /// </summary>
         public static string Xps(string folder, string name = "sample.xps")
         {
@@ -41,9 +41,11 @@ namespace Selvorix.Tests
                 "_rels/.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\">"
                     + "<Relationship Id=\"R0\" Type=\"http://schemas.microsoft.com/xps/2005/06/fixedrepresentation\" Target=\"/FixedDocSeq.fdseq\"/></Relationships>",
                 "FixedDocSeq.fdseq", "<FixedDocumentSequence xmlns=\"http://schemas.microsoft.com/xps/2005/06\"><DocumentReference Source=\"/Documents/1/FixedDoc.fdoc\"/></FixedDocumentSequence>",
-                "Documents/1/FixedDoc.fdoc", "<FixedDocument xmlns=\"http://schemas.microsoft.com/xps/2005/06\"><PageContent Source=\"/Documents/1/Pages/1.fpage\"/></FixedDocument>",
+                "Documents/1/FixedDoc.fdoc", "<FixedDocument xmlns=\"http://schemas.microsoft.com/xps/2005/06\"><PageContent Source=\"/Documents/1/Pages/1.fpage\"/><PageContent Source=\"/Documents/1/Pages/2.fpage\"/></FixedDocument>",
                 "Documents/1/Pages/1.fpage", "<FixedPage Width=\"816\" Height=\"1056\" xmlns=\"http://schemas.microsoft.com/xps/2005/06\" xml:lang=\"en-US\">"
-                    + "<Path Data=\"M 96,96 L 720,96 L 720,400 L 96,400 Z\" Fill=\"#FF3366CC\"/></FixedPage>");
+                    + "<Path Data=\"M 96,96 L 720,96 L 720,400 L 96,400 Z\" Fill=\"#FF3366CC\"/></FixedPage>",
+                "Documents/1/Pages/2.fpage", "<FixedPage Width=\"816\" Height=\"1056\" xmlns=\"http://schemas.microsoft.com/xps/2005/06\" xml:lang=\"en-US\">"
+                    + "<Path Data=\"M 96,600 L 720,600 L 720,900 L 96,900 Z\" Fill=\"#FF3366CC\"/></FixedPage>");
         }
 
         /// <summary>
