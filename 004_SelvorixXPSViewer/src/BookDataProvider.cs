@@ -21,12 +21,12 @@ namespace Selvorix.XPSViewer
         private const int KeptPages = 3;
 
         private readonly VirtualizingPageCollection pages;
-        private readonly Dictionary<int, PageContextBase> pagesInUse;
+        private readonly Dictionary<int, FixedPageViewer> pagesInUse;
 
         public BookDataProvider(VirtualizingPageCollection pages)
         {
             this.pages = pages;
-            this.pagesInUse = new Dictionary<int, PageContextBase>();
+            this.pagesInUse = new Dictionary<int, FixedPageViewer>();
         }
 
         public int GetCount()
@@ -38,20 +38,27 @@ namespace Selvorix.XPSViewer
         {
             foreach (var far in this.pagesInUse.Where(p => Math.Abs(p.Key - index) > KeptPages).ToList())
             {
-                far.Value.IsInUse = false;
+                ((PageContextBase)far.Value.DataContext).IsInUse = false;
                 this.pagesInUse.Remove(far.Key);
+            }
+
+            // A page in use keeps its viewer, which holds its FixedPage: an element has one parent.
+            FixedPageViewer viewer;
+            if (this.pagesInUse.TryGetValue(index, out viewer))
+            {
+                return viewer;
             }
 
             // The viewer shows the page once it is loaded, as NormalPage's does (its DataContext
             // is the page, its FixedPage bound to the page's).
             var page = this.pages.ElementAtOrDefault(index);
+            viewer = new FixedPageViewer { DataContext = page, Scale = null };
+            viewer.SetBinding(FixedPageViewer.FixedPageProperty, new Binding("FixedPage"));
             if (page != null)
             {
                 page.IsInUse = true;
-                this.pagesInUse[index] = page;
+                this.pagesInUse[index] = viewer;
             }
-            var viewer = new FixedPageViewer { DataContext = page };
-            viewer.SetBinding(FixedPageViewer.FixedPageProperty, new Binding("FixedPage"));
             return viewer;
         }
     }

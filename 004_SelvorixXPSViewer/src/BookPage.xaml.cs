@@ -12,6 +12,8 @@ namespace Selvorix.XPSViewer
 {
     public partial class BookPage : Page
     {
+        private VirtualizingPageCollection pages;
+
         #region Constructors
 
         public BookPage()
@@ -21,8 +23,8 @@ namespace Selvorix.XPSViewer
             {
                 // The package is opened only after Loaded, when the named controls and the data
                 // source exist. The book is handed the pages again whenever the document changes.
-                var pages = this.DataSource.CreatePageCollection();
-                pages.CollectionChanged += delegate { this.book.SetData(new BookDataProvider(pages)); };
+                this.pages = this.DataSource.CreatePageCollection();
+                this.pages.CollectionChanged += delegate { this.book.SetData(new BookDataProvider(this.pages)); };
                 this.DataSource.PackageReader = new DefaultPackageReader(new Uri("DM.xps", UriKind.Relative));
                 this.ApplySkin();
             };

@@ -95,7 +95,7 @@ namespace Selvorix.Documents.IO
         /// <summary>
         /// Reads a page part only to set the page's text; no font or image is loaded.
         /// </summary>
-        /// <param name="client">A client to read the part with.</param>
+        /// <param name="client">A client to read the part with; it runs no operation, so no read is cancelled.</param>
         /// <param name="pageContent">The page.</param>
         internal void ParsePageText(XpsClient client, PageContent pageContent)
         {
@@ -126,7 +126,7 @@ namespace Selvorix.Documents.IO
             }
             else
             {
-                using (Stream stream = client.LoadRequiredPart(pageContent, true))
+                using (Stream stream = client.LoadRequiredPart(pageContent, true, withResources))
                 {
                     markup = XDocument.Load(stream);
                 }
@@ -1001,7 +1001,7 @@ namespace Selvorix.Documents.IO
 
         private Stream LoadPart(Uri partUri)
         {
-            return this.context.ProcessorContextXpsClient.LoadRequiredPart(this.document.PackageReader, partUri, true);
+            return this.context.ProcessorContextXpsClient.LoadRequiredPart(this.document.PackageReader, partUri, true, this.loadResources);
         }
 
         /// <summary>
