@@ -14,9 +14,15 @@ namespace Selvorix.ASP_NET
     {
         /// <summary>
         /// The converter is static, so every request and session shares one remoting proxy. It is
-        /// only created on a first, non-postback load.
+        /// created on a non-postback load, or on a postback when there is none yet (after the
+        /// application restarted).
         /// </summary>
         static OfficeConverter converter;
+        /// <summary>
+        /// The service serves one converter, whose key, document and error every request shares:
+        /// a request's calls on it, from saving the upload to deleting it, run while it holds this.
+        /// </summary>
+        static readonly object converterLock = new object();
         string curTempPath;
         string curOutPath;
 
@@ -34,7 +40,7 @@ namespace Selvorix.ASP_NET
             curTempPath = MapPath("tmp");
             curOutPath = MapPath("out");
 
-            if (!this.Page.IsPostBack)
+            if (!this.Page.IsPostBack || converter == null)
             {
                 try
                 {
@@ -46,7 +52,8 @@ namespace Selvorix.ASP_NET
                     // instead of a local object. GetVersion is the first real call, so it is what
                     // fails when the service is not running.
                     converter = new OfficeConverter();
-                    lblVersion.Text = converter.GetVersion();
+                    lock (converterLock)
+                        lblVersion.Text = converter.GetVersion();
                 }
                 catch (System.Exception ex)
                 {
@@ -59,6 +66,8 @@ namespace Selvorix.ASP_NET
 
         protected void btn_convert_Click(object sender, EventArgs e)
         {
+            string sourceFile = null;
+            lock (converterLock)
             try
             {
                 string fileName = FileUpload1.FileName;
@@ -96,7 +105,7 @@ namespace Selvorix.ASP_NET
 
                 FileUpload1.SaveAs(fullName);
 
-                string sourceFile = fullName;
+                sourceFile = fullName;
                 // The output keeps the upload's base name, so "report.docx" becomes "report.xap"
                 // in the out folder.
                 string targetFile = System.IO.Path.Combine(curOutPath, mainName + ".xap");
@@ -135,18 +144,18 @@ namespace Selvorix.ASP_NET
 
 
 
-
-                //Delete temporary files
-                if (System.IO.File.Exists(sourceFile))
-                    System.IO.File.Delete(sourceFile);
-
-
                 ShowLicenseInfo();
             }
             catch (System.Exception msg)
             {
                 lbl_error.Text = string.Format("ERROR: {0}<br>", msg.Message);
                 ShowLicenseInfo();
+            }
+            finally
+            {
+                //Delete temporary files
+                if (System.IO.File.Exists(sourceFile))
+                    System.IO.File.Delete(sourceFile);
             }
         }
 
@@ -157,8 +166,18 @@ namespace Selvorix.ASP_NET
             if (converter == null)
                 return;
 
+            string licenseInfo;
+            try
+            {
+                licenseInfo = converter.GetLicenseInfo();
+            }
+            catch (System.Exception)
+            {
+                // The service could not be reached: the error shown already says so.
+                return;
+            }
             lbl_error.Text += "------------License Info------------<br>";
-            lbl_error.Text += string.Format("License info: {0}<br>", converter.GetLicenseInfo());
+            lbl_error.Text += string.Format("License info: {0}<br>", licenseInfo);
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Threading.Tasks;
 using Selvorix.Office2Silverlight;
 using Xunit;
 
@@ -147,6 +148,30 @@ namespace Selvorix.Tests
             Assert.Contains("License info: Unlicensed", message);
             Assert.NotNull(TestFiles.ReadEntry(xap, "DM.xps"));
             Assert.False(File.Exists(Path.Combine(WebSite.Folder, "src", "tmp", "webletter.docx")));
+        }
+
+        [Fact]
+        public void Convert_WhileAnotherConverts_EachGetsItsOwnResult()
+        {
+            site.StartService();
+            string upload = Path.Combine(WebSite.Folder, "src", "tmp", "webfirst.docx");
+            File.Delete(upload);
+            string docx = TestFiles.Docx(TestFiles.NewFolder(), "webfirst.docx");
+
+            Task<string> first = Task.Run(() => Convert(docx, ""));
+            while (!File.Exists(upload) && !first.IsCompleted)
+                Thread.Sleep(10);
+            string second = Convert(TestFiles.Xps(TestFiles.NewFolder()), "ABCD-1234");
+
+            Assert.StartsWith("Converted to xap successfully to ", first.Result);
+            Assert.Equal("Error: The license key is not valid.<br>", second);
+        }
+
+        [Fact]
+        public void Convert_WithTheServiceDown_ReportsTheError()
+        {
+            site.StopService();
+            Assert.StartsWith("ERROR: ", Convert(TestFiles.Xps(TestFiles.NewFolder()), ""));
         }
 
         [Fact]
