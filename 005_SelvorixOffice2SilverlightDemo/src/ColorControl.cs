@@ -121,6 +121,7 @@ namespace Selvorix.Office2Silverlight.Demo {
                 // Keep the slider in step with the alpha of the chosen colour.
                 tickBar.Value = pnlColor.BackColor.A;
             }
+            dialog.Dispose();
         }
     }
 }

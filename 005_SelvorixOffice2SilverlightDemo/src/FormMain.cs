@@ -3047,10 +3047,9 @@ namespace Selvorix.Office2Silverlight.Demo
                 "|XPS file (*.xps)|*.xps";
             if (dlg.ShowDialog(this) == DialogResult.OK)
             {
-                _outputDir = Path.GetDirectoryName(dlg.FileName);
-                _outputXapPath = Path.Combine(_outputDir, Path.GetFileNameWithoutExtension(dlg.FileName) + ".xap");
                 // OpenDocument reports failure through ErrorReturned and ErrorMessage, which are
-                // checked right after the call.
+                // checked right after the call. A document that fails to open leaves the output of
+                // the one opened before.
                 _xpsConverter.OpenDocument(dlg.FileName);
                 if (_xpsConverter.ErrorReturned)
                 {
@@ -3059,6 +3058,8 @@ namespace Selvorix.Office2Silverlight.Demo
                     MessageBox.Show(msg);
                     return;
                 }
+                _outputDir = Path.GetDirectoryName(dlg.FileName);
+                _outputXapPath = Path.Combine(_outputDir, Path.GetFileNameWithoutExtension(dlg.FileName) + ".xap");
                 tbSource.Text = _xpsConverter.Document.Path;
                 btnOutput.Enabled = true;
                 tbOutput.Enabled = true;
@@ -3131,7 +3132,7 @@ namespace Selvorix.Office2Silverlight.Demo
         {
             // The HTML page is expected beside the .xap with the same base name. For example,
             // C:\out\deck.xap becomes C:\out\deck.html.
-            System.Diagnostics.Process.Start(_outputXapPath.Replace(".xap", ".html"));
+            System.Diagnostics.Process.Start(Path.ChangeExtension(_outputXapPath, ".html"));
         }
 
         private void btnOpenOutputFolder_Click(object sender, EventArgs e)
@@ -3222,7 +3223,7 @@ namespace Selvorix.Office2Silverlight.Demo
         {
             // Same naming rule as the HTML page. For example, C:\out\deck.xap becomes
             // C:\out\deck.exe.
-            System.Diagnostics.Process.Start(_outputXapPath.Replace(".xap", ".exe"));
+            System.Diagnostics.Process.Start(Path.ChangeExtension(_outputXapPath, ".exe"));
         }
 
 
@@ -3393,8 +3394,19 @@ namespace Selvorix.Office2Silverlight.Demo
             if (dlg.ShowDialog(this) == DialogResult.OK)
             {
                 // Only the controls change here. The converter's Appearance is updated at the next
-                // save or convert.
-                LoadTheme(Appearance.LoadFromXml(dlg.FileName));
+                // save or convert. A value outside a box's range stops LoadTheme partway: the
+                // controls get back the theme they showed, and the error is shown.
+                Appearance shown = new Appearance();
+                SaveTheme(shown);
+                try
+                {
+                    LoadTheme(Appearance.LoadFromXml(dlg.FileName));
+                }
+                catch (ArgumentOutOfRangeException ex)
+                {
+                    LoadTheme(shown);
+                    MessageBox.Show(string.Format("Error: {0}", ex.Message));
+                }
             }
         }
 
@@ -3454,7 +3466,10 @@ namespace Selvorix.Office2Silverlight.Demo
                 tbCustomLogo.Text = browseCustomLogo.FileName;
                 // Bitmap(string) throws for a file it cannot read as an image. GDI+ keeps that
                 // file locked while the bitmap is alive.
+                Bitmap previous = _xpsConverter.CustomLogo;
                 _xpsConverter.CustomLogo = new Bitmap(tbCustomLogo.Text);
+                if (previous != null)
+                    previous.Dispose();
             }
         }
 

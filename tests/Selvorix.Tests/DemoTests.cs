@@ -65,6 +65,23 @@ namespace Selvorix.Tests
         }
 
         [Fact]
+        public void Open_Failing_KeepsTheOutputOfTheDocumentOpenBefore()
+        {
+            string notes = Path.Combine(folder, "notes.txt");
+            File.WriteAllText(notes, "not a document");
+            DemoWindow.Run(window =>
+            {
+                string xps = TestFiles.Xps(folder);
+                Open(window, xps);
+                window.Click("btnInput", notes);
+                Assert.Equal(new[] { "Error: The document type is not supported: notes.txt" }, window.Messages);
+                window.Click("btnConvert");
+                window.WaitForWorker();
+                Assert.Equal("Silverlight generated succesfully as \"" + Path.ChangeExtension(xps, ".xap") + "\".", window.Get<ToolStripStatusLabel>("lblStatus").Text);
+            });
+        }
+
+        [Fact]
         public void ChooseOutput_MovesWhereTheXapIsWritten()
         {
             string other = Path.Combine(folder, "elsewhere", "other.xap");
@@ -166,6 +183,24 @@ namespace Selvorix.Tests
                 Assert.Equal(BackgroundMode.Image, window.Get<BackgroundModeControl>("cbThemeBackgroundMode").GetValue());
                 Assert.Equal(Path.Combine(folder, "back.png"), window.Get<BackgroundImageControl>("imgThemeBackgroundImage").ImagePath);
                 Assert.True(window.Get<GroupBox>("gbControlsSettings").Enabled);
+            });
+        }
+
+        [Fact]
+        public void LoadTheme_WithAValueOutOfRange_ShowsTheError_AndKeepsTheThemeShown()
+        {
+            string theme = Path.Combine(folder, "theme.xml");
+            Appearance outOfRange = new Appearance();
+            outOfRange.ToolbarWidth = 456;
+            outOfRange.ToolbarTopIndent = 20;
+            outOfRange.SaveToXML(theme);
+            DemoWindow.Run(window =>
+            {
+                window.Show("tabControl", "tabPage2");
+                decimal width = window.Get<NumericUpDown>("numThemeToolbarWidth").Value;
+                window.Click("btnLoadTheme", theme);
+                Assert.Single(window.Messages);
+                Assert.Equal(width, window.Get<NumericUpDown>("numThemeToolbarWidth").Value);
             });
         }
 
