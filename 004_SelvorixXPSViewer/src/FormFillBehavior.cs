@@ -17,6 +17,10 @@ namespace Selvorix.XPSViewer
     public class FormFillBehavior : Behavior<FixedPageViewer>
     {
         List<TextBox> textboxes;
+        /// <summary>
+        /// The number of the page whose fields the boxes are.
+        /// </summary>
+        int textboxesPageNumber;
 
         public FormFillBehavior()
         {
@@ -50,11 +54,13 @@ namespace Selvorix.XPSViewer
                 return;
             }
 
-            // Boxes are built only once, from the first page shown; later pages reuse the same
-            // boxes, so entered text survives a page change.
-            if (this.textboxes.Count ==  0)
+            // Boxes are built from the fields of the page shown and reused while that page comes
+            // back, so entered text survives its going away; another page gets boxes of its own.
+            if (this.textboxes.Count ==  0 || this.textboxesPageNumber != this.AssociatedObject.FixedPage.PageNumber)
             {
                 // Load
+                this.textboxes.Clear();
+                this.textboxesPageNumber = this.AssociatedObject.FixedPage.PageNumber;
                 var doc = XDocument.Load("description.xml");
 
                 var textboxes = 

@@ -378,12 +378,10 @@ namespace Selvorix.XPSViewer.Viewer
                 // FileMode.Open requires the file to exist; if it does not, the defaults are
                 // returned.
                 FileStream fs = new FileStream(themeFilePath, System.IO.FileMode.Open);
-                StreamReader sr = new StreamReader(fs);
-
-                result = (Appearance)xmlSer.Deserialize(sr);
-
-                // Closing the reader also closes the FileStream under it.
-                sr.Close();
+                // Disposing the reader, however deserialization ends, also closes the FileStream
+                // under it.
+                using (StreamReader sr = new StreamReader(fs))
+                    result = (Appearance)xmlSer.Deserialize(sr);
             }
             catch
             {
