@@ -79,7 +79,7 @@ namespace Selvorix.Documents
         /// <value>The category of the document.</value>
         public string Category
         {
-            get { return Lookup(XName.Get("category", DublinCorePrefix)); }
+            get { return Lookup(XName.Get("category", OpcRelationshipPrefix)); }
         }
 
         /// <summary>

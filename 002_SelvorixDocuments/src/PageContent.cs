@@ -72,7 +72,7 @@ namespace Selvorix.Documents
 
         /// <summary>
         /// Gets or sets a value indicating whether the page's relationships (and with them its
-        /// story fragments) have been requested.
+        /// story fragments) have been loaded.
         /// </summary>
         internal bool IsStoryFragmentPartLoaded
         {

@@ -31,6 +31,13 @@ namespace Selvorix.Documents
 					value = value.Substring(1);
 				}
 
+				// Digits that are not hexadecimal make the value invalid rather than throw.
+				uint digits;
+				if (!uint.TryParse(value, NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture, out digits))
+				{
+					return false;
+				}
+
 				// Eight digits carry alpha first. "#80FF0000" gives alpha 0x80 and red 0xFF, and
 				// six digits keep alpha at 255.
 				if (value.Length == 8)
@@ -59,12 +66,12 @@ namespace Selvorix.Documents
 
 			if (value != null && value.StartsWith("ms-color-profile:"))
 			{
-				int indexOf = value.IndexOf(' ', 13);
-				string colorContextFileName = value.Substring(13);
+				int indexOf = value.IndexOf(' ', 17);
+				string colorContextFileName = value.Substring(17);
 
 				if (indexOf != -1)
 				{
-					colorContextFileName = value.Substring(13, indexOf - 13);
+					colorContextFileName = value.Substring(17, indexOf - 17);
 				}
 
                 colorContext = new ColorContext(UriHelper.CreatePartUri(colorContextFileName));

@@ -110,7 +110,7 @@ namespace Selvorix.Documents
         }
 
         /// <summary>
-        /// Determines whether the specified URI represents a system typeface, that is, a pack URI having a "siteoforigin" or "application" authority.
+        /// Determines whether the specified URI represents a system typeface, that is, an absolute pack URI, whose authority is the font file name (see <see cref="Fonts.GlyphTypefaceInfo.Uri"/>).
         /// </summary>
         /// <param name="uri">The specified URI to check.</param>
         /// <returns>

@@ -174,8 +174,8 @@ namespace Selvorix.Documents.Fonts
 			GlyphTypeface glyph = new GlyphTypeface();
 			ParseMetrics(glyph, tables);
 			ParseCharacterMaps(glyph, tables);
-			ParseAdvanceWidths(glyph, tables);
 			ParseGlyphCount(glyph, tables);
+			ParseAdvanceWidths(glyph, tables);
 			ParseNames(glyph, tables);
 			ParseQuality(glyph, tables);
 			ParseAdvanceHeights(glyph, tables);
@@ -190,7 +190,7 @@ namespace Selvorix.Documents.Fonts
 		{
 			// TrueType settings
 			return tag == "head" || tag == "hhea" || tag == "maxp" || tag == "OS/2" || tag == "name"
-				|| tag == "cmap" || tag == "hmtx" || tag == "post" || tag == "vmtx";
+				|| tag == "cmap" || tag == "hmtx" || tag == "post" || tag == "vhea" || tag == "vmtx";
 		}
 
 		private static void ParseMetrics(GlyphTypeface font, Dictionary tables)
@@ -224,7 +224,7 @@ namespace Selvorix.Documents.Fonts
 				short typoDecender = ConverBigEndianToInt16(osTable, 70);
 				short typoLineGap = ConverBigEndianToInt16(osTable, 72);
 				font.Ascender = typoAscender + typoLineGap;
-				font.Descender = -typoDecender;
+				font.Descender = typoDecender;
 				font.LineGap = typoLineGap;
 
 			}
@@ -343,7 +343,9 @@ namespace Selvorix.Documents.Fonts
 								for (int k = startCode; k <= endCode; k++)
 								{
 									// The glyph index array can be found at idRangeOffset + &idRangeOffset + (idRangeOffset[i] / 2) + (c - startCode[i])
-									map[k] = ConverBigEndianToUInt16(cmap, rangeOffset + 2 * (k -startCode) + idRangeOffset);
+									ushort glyphId = ConverBigEndianToUInt16(cmap, rangeOffset + 2 * (k -startCode) + idRangeOffset);
+									// A nonzero glyph index found this way is offset by idDelta too
+									map[k] = glyphId == 0 ? glyphId : (ushort)(glyphId + idDelta);
 								}
 
 							}
@@ -613,7 +615,8 @@ namespace Selvorix.Documents.Fonts
 		{
 			byte[] post = tables["post"];
 
-			if (post != null)
+			// Version 3 post tables end after their 32-byte header
+			if (post != null && post.Length >= 36)
 			{
 				font.Quality = (ushort)ConverBigEndianToUInt16(post, 34);
 			}
@@ -629,9 +632,10 @@ namespace Selvorix.Documents.Fonts
 			if (hmtx != null)
 			{
 				font.AdvanceWidths = new Dictionary<ushort, double>();
-				for (ushort i = 0; i < font.HorizontalMetricCount ; i++)
+				// Glyphs past the long metrics reuse the last advance width
+				for (ushort i = 0; i < Math.Max(font.GlyphCount, font.HorizontalMetricCount); i++)
 				{
-					double value = ConverBigEndianToUInt16(hmtx, i * 4) / ((double)font.UnitsPerEm);
+					double value = ConverBigEndianToUInt16(hmtx, Math.Min(i, font.HorizontalMetricCount - 1) * 4) / ((double)font.UnitsPerEm);
 					font.AdvanceWidths[i] = value;
 				}
 			}
@@ -640,16 +644,19 @@ namespace Selvorix.Documents.Fonts
 		private static void ParseAdvanceHeights(GlyphTypeface font, Dictionary tables)
 		{
 			byte[] vmtx = tables["vmtx"];
+			byte[] vhea = tables["vhea"];
 
 			//2 	uint16	    Advance height, in font design units.
 			//2 	int16	    Top sidebearing, in font design units.
 
-			if (vmtx != null)
+			if (vmtx != null && vhea != null)
 			{
 				font.AdvanceHeights = new Dictionary<ushort, double>();
-				for (ushort i = 0; i < font.HorizontalMetricCount; i++)
+				// The long vertical metric count is in vhea; glyphs past it reuse the last advance height
+				int verticalMetricCount = ConverBigEndianToUInt16(vhea, 34);
+				for (ushort i = 0; i < Math.Max(font.GlyphCount, verticalMetricCount); i++)
 				{
-					double value = ConverBigEndianToUInt16(vmtx, i * 4) / ((double)font.UnitsPerEm);
+					double value = ConverBigEndianToUInt16(vmtx, Math.Min(i, verticalMetricCount - 1) * 4) / ((double)font.UnitsPerEm);
 					font.AdvanceHeights[i] = value;
 				}
 			}

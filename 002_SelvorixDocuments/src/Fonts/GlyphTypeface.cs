@@ -53,7 +53,7 @@ namespace Selvorix.Documents.Fonts
         public int GlyphCount { get; internal set; }
 
         /// <summary>
-        /// Number of advance entries in the hmtx (and vmtx) table.
+        /// Number of advance entries in the hmtx table.
         /// </summary>
         public ushort HorizontalMetricCount { get; internal set; }
 

@@ -75,10 +75,22 @@ namespace Selvorix.Documents.IO
         {
             var buffer = new byte[length];
             // A single Read call may return fewer bytes than asked for even before the end of the
-            // stream, and that case throws here too.
-            if (stream.Read(buffer, 0, length) != length)
+            // stream, so only a stream that ends first throws here.
+            if (ReadFully(stream, buffer) != length)
                 throw new IOException(Resources.UnexpectedEndOfStream);
             return buffer;
+        }
+
+        /// <summary>
+        /// Reads until the buffer is full or the stream ends
+        /// </summary>
+        /// <returns>Number of bytes read</returns>
+        private static int ReadFully(Stream stream, byte[] buffer)
+        {
+            int offset = 0, read;
+            while (offset < buffer.Length && (read = stream.Read(buffer, offset, buffer.Length - offset)) > 0)
+                offset += read;
+            return offset;
         }
 
         /// <summary>
@@ -125,7 +137,7 @@ namespace Selvorix.Documents.IO
             stream.VerifyRead();
             var bytes = new byte[data.Length];
             // The bytes are consumed even when they do not match; the position is not restored.
-            if (stream.Read(bytes, 0, data.Length) != data.Length)
+            if (ReadFully(stream, bytes) != data.Length)
                 return false;
             for (int i = 0; i < data.Length; i++)
                 if (bytes[i] != data[i])
@@ -142,7 +154,7 @@ namespace Selvorix.Documents.IO
         {
             stream.VerifyRead();
             var bytes = new byte[data.Length];
-            if (stream.Read(bytes, 0, data.Length) != data.Length)
+            if (ReadFully(stream, bytes) != data.Length)
                 throw new IOException(Resources.UnexpectedEndOfStream);
             for (int i = 0; i < data.Length; i++)
                 if (bytes[i] != data[i])

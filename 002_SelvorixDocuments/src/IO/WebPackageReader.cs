@@ -75,10 +75,10 @@ namespace Selvorix.Documents.IO
                 throw new ArgumentNullException("partUri");
             }
 
-            // The part is joined with a literal "/" rather than resolved by Uri rules, so a base
-            // that already ends in "/" (as from CreateAbsoluteBaseUri) yields a doubled slash, and
-            // a leading slash on the part does not reset to the host root.
-            Uri relativePackageBaseUri = new Uri(string.Format(CultureInfo.InvariantCulture, "{0}/{1}", this.PackageBaseUri, partUri), UriKind.Absolute);
+            // The part is joined with a literal "/" rather than resolved by Uri rules, so the base's
+            // own trailing "/" (as from CreateAbsoluteBaseUri) is dropped first, and a leading
+            // slash on the part does not reset to the host root.
+            Uri relativePackageBaseUri = new Uri(string.Format(CultureInfo.InvariantCulture, "{0}/{1}", this.PackageBaseUri.ToString().TrimEnd('/'), partUri), UriKind.Absolute);
 
             return relativePackageBaseUri;
         }

@@ -300,17 +300,17 @@ namespace Selvorix.Documents.IO
 
                 bool isStoryFragmentPartLoaded = pageContent.IsStoryFragmentPartLoaded;
 
-                // The flag is set before the relationships are loaded. If that load fails, later
-                // calls do not retry it, and Relationships stays as it was.
+                // The flag is set after the relationships are loaded. If that load fails or is
+                // cancelled, a later call retries it, and Relationships stays as it was.
                 if (!isStoryFragmentPartLoaded)
                 {
-                    pageContent.IsStoryFragmentPartLoaded = true;
-                    
                     // Now parse the StoryFragment relationships.
                     pageContent.Relationships = LoadRelationships(
                         pageContent.Owner.PackageReader,
                         pageContent.Uri.OriginalString,
                         false);
+
+                    pageContent.IsStoryFragmentPartLoaded = true;
                 }
 
                 if (pageContent.Relationships != null)
@@ -484,7 +484,7 @@ namespace Selvorix.Documents.IO
                             }
                         }
                     }
-                    else if (relationship.RelationshipType == "http://schemas.microsoft.com/xps/2005/06/required-resource")
+                    else if (relationship.RelationshipType == "http://schemas.microsoft.com/xps/2005/06/printticket")
                     {
                         // Parse 'PrintTicket' part.
                         fd.PrintTicket = LoadPrintTicket(owner.PackageReader, relationship.TargetUri);
@@ -954,9 +954,14 @@ namespace Selvorix.Documents.IO
 
             // Cancellation takes precedence over both a result and an error. If the request
             // finished successfully but the operation was cancelled meanwhile, the returned stream
-            // is dropped and OperationCancelledException is raised.
+            // is disposed and OperationCancelledException is raised.
             if (isPackageUri && IsCurrentOperationCancelled)
             {
+                if (result != null)
+                {
+                    result.Dispose();
+                }
+
                 throw new OperationCancelledException();
             }
 

@@ -91,13 +91,15 @@ namespace Selvorix.Documents.Annotations.Storage
         /// <param name="stream">The stream to read from.</param>
         public void Load(Stream stream)
         {
+            // The stream is read before the edit begins, so a stream that fails to load leaves the
+            // store as it was and out of edit mode.
+            var xDocument = XDocument.Load(stream);
+            // Only direct children of the root are read; their order is kept.
+            var annotations = xDocument.Root.Elements().Select(ReadAnnotation).ToList();
             // Clearing and reloading inside an edit raises Changed once at the end, not once per
             // item.
             BeginEdit();
             this.Clear();
-            var xDocument = XDocument.Load(stream);
-            // Only direct children of the root are read; their order is kept.
-            var annotations = xDocument.Root.Elements().Select(ReadAnnotation);
             foreach (var annotation in annotations)
             {
                 if (annotation != null)
@@ -166,6 +168,19 @@ namespace Selvorix.Documents.Annotations.Storage
             // Listeners see CollectionChanged before Changed fires.
             base.OnCollectionChanged(e);
             OnChanged();
+        }
+
+        /// <summary>
+        /// Clear raises Reset without old items, so the handlers are removed here.
+        /// </summary>
+        protected override void ClearItems()
+        {
+            foreach (Annotation annotation in this)
+            {
+                annotation.PropertyChanged -= OnAnnotationPropertyChanged;
+            }
+
+            base.ClearItems();
         }
 
         /// <summary>
