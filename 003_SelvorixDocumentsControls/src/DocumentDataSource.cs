@@ -44,8 +44,9 @@ namespace Selvorix.Documents.Controls {
             // Drop the cached visibility so the rebuilt collections see the new filter.
             _pageVisible = null;
             foreach(var w in _pageCollections) {
-                if(w.IsAlive) {
-                    var c = (VirtualizingPageCollection)w.Target;
+                // Target is read once, so a collection collected meanwhile is skipped.
+                var c = (VirtualizingPageCollection)w.Target;
+                if(c != null) {
                     c.RebuildPages();
                 }
             }
@@ -133,6 +134,15 @@ namespace Selvorix.Documents.Controls {
             if(errorOccurred != null) {
                 while(request != null) {
                     request.GetContext().OnLoadFixedPageCompleted(null, errorOccurred);
+                    request = request.GetNext();
+                }
+            } else if(e.Cancelled) {
+                // A context that came back into use while its load was being cancelled was taken
+                // by AddPageContext as already requested, so it is queued again here.
+                while(request != null) {
+                    if(request.GetContext().IsInUse) {
+                        AddPageContext(request.GetContext());
+                    }
                     request = request.GetNext();
                 }
             }
@@ -277,20 +287,26 @@ namespace Selvorix.Documents.Controls {
         /// <summary>
         /// Removes pageContext from the chain by copying the next node into the matching node
         /// rather than unlinking it. The head node object therefore stays the same one held by the
-        /// queue or _LoadingPageContext. Returns true only when the head still holds pageContext
-        /// afterwards, meaning it was the only context waiting on that page.
+        /// queue or _LoadingPageContext. A matching last node, which has no next to copy, is
+        /// unlinked from the node before it. Returns true only when the head still holds
+        /// pageContext afterwards, meaning it was the only context waiting on that page.
         /// </summary>
         bool OnPageContextLoadCanceledFind(PageContextBase pageContext, PageNode item) {
             var firstItem = item;
+            PageNode previousItem = null;
             while(item != null) {
                 if(item.GetContext() == pageContext) {
                     if(item.GetNext() != null) {
                         item.SetContext(item.GetNext().GetContext());
                         item.SetNext(item.GetNext().GetNext());
                     } else {
+                        if(previousItem != null) {
+                            previousItem.SetNext(null);
+                        }
                         item = item.GetNext();
                     }
                 } else {
+                    previousItem = item;
                     item = item.GetNext();
                 }
             }
@@ -353,8 +369,8 @@ namespace Selvorix.Documents.Controls {
                     _currentDocument = value;
                     _pageVisible = null;
                     foreach(WeakReference w in _pageCollections) {
-                        if(w.IsAlive) {
-                            var pageCollection = (VirtualizingPageCollection)w.Target;
+                        var pageCollection = (VirtualizingPageCollection)w.Target;
+                        if(pageCollection != null) {
                             pageCollection.Document = _currentDocument;
                         }
                     }

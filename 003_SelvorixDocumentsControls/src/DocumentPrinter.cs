@@ -207,9 +207,13 @@ namespace Selvorix.Documents.Controls
 
         private void PageFilterChanged(IPageFilter oldValue, IPageFilter newValue)
         {
-            // A null filter is rejected because PrintPage calls IsPageVisible on it.
+            // A null filter is rejected, and the old one put back, because PrintPage calls
+            // IsPageVisible on it.
             if (newValue == null)
+            {
+                PageFilter = oldValue;
                 throw new ArgumentNullException(Messages.ArgumentCannotBeNull_1("newPageFilter"));
+            }
         }
 
         private void pageCollection_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)

@@ -76,6 +76,9 @@ namespace Selvorix.Documents.Controls
             // selection's text container before any template exists.
             DefaultStyleKey = typeof (DocumentViewer);
             Selection = new TextSelection();
+            // Likewise each viewer gets its own ViewMode, hooked by OnViewModeChanged, rather than
+            // the shared default, whose changes no viewer hears.
+            ViewMode = new ViewMode { Scale = 1, ScaleMode = ScaleMode.Fixed };
             History = new NavigationHistory(this);
             SizeChanged += OnSizeChanged;
         }
@@ -249,7 +252,7 @@ namespace Selvorix.Documents.Controls
 
         private void UpdateDocument()
         {
-            if (_pagesControl == null || DocumentDataSource == null)
+            if (_pagesControl == null)
             {
                 return;
             }
@@ -258,8 +261,12 @@ namespace Selvorix.Documents.Controls
             {
                 _pages.CollectionChanged -= OnPagesChanged;
             }
-            _pages = DocumentDataSource.CreatePageCollection();
-            _pages.CollectionChanged += OnPagesChanged;
+            // Without a data source there are no pages, so the old document is no longer shown.
+            _pages = DocumentDataSource == null ? null : DocumentDataSource.CreatePageCollection();
+            if (_pages != null)
+            {
+                _pages.CollectionChanged += OnPagesChanged;
+            }
             _pagesControl.ItemsSource = _pages;
             UpdateScrollPosition();
         }
@@ -280,7 +287,7 @@ namespace Selvorix.Documents.Controls
             Selection.Unselect();
             // Count() walks the collection. PageCount has to be set before PageIndex, because the
             // PageIndex handler checks it.
-            PageCount = _pages.Count();
+            PageCount = _pages == null ? 0 : _pages.Count();
             // If this changes PageIndex, it goes through OnPageNumberChanged and adds a history
             // entry for the first page after the clear above.
             PageIndex = PageCount > 0 ? 0 : -1;
@@ -568,7 +575,7 @@ namespace Selvorix.Documents.Controls
                 {
                     // Indexes past the end of the page text are clamped. Example: on a 5-character
                     // page, start 2 and end 10 give Substring(2, 3).
-                    var startIndex = Math.Min(text.Length - 1, start.TextIndex);
+                    var startIndex = Math.Min(text.Length, start.TextIndex);
                     if (c.PageContent.PageNumber == end.PageNumber)
                     {
                         var endIndex = Math.Min(text.Length, end.TextIndex);

@@ -247,10 +247,10 @@ namespace Selvorix.Documents.Controls
       // drawn scaled.
       this.m_layoutRoot.RenderTransform = this.m_scaleTransform = new ScaleTransform();
 
-      // A page set before the template was applied is replayed here so its size and link handler
-      // are taken up now that the parts exist.
+      // A page set before the template was applied already has its size and link handler from
+      // OnFixedPageChanged, which needs no parts; it is only measured again now that they exist.
       if (this.FixedPage != null)
-        OnFixedPageChanged(null, this.FixedPage);
+        this.InvalidateMeasure();
 
       // No transitions on the first state, so the control does not animate when it first appears.
       this.UpdatePageState(false);

@@ -96,7 +96,7 @@ namespace Selvorix.Documents.Controls
             }
 
             // The old page is always disposed. A new non-null page is stored only while IsInUse is
-            // true, so a context that is not in use drops the page it receives and keeps null.
+            // true, so a context that is not in use disposes the page it receives and keeps null.
             protected set
             {
                 if (fixedPage != value)
@@ -112,6 +112,10 @@ namespace Selvorix.Documents.Controls
                     {
                         fixedPage = value;
                         OnPropertyChanged("FixedPage");
+                    }
+                    else
+                    {
+                        value.Dispose();
                     }
                 }
             }

@@ -175,6 +175,11 @@ namespace Selvorix.Documents.Controls
                     // showing text that was never applied.
                     this._PageIndex.Text = (this.PageIndex + 1).ToString();
                 }
+                catch (OverflowException)
+                {
+                    // So is a number outside the range of an int.
+                    this._PageIndex.Text = (this.PageIndex + 1).ToString();
+                }
             }
         }
 

@@ -14,6 +14,9 @@ namespace Selvorix.Documents.Controls
             : base(owner)
         {
             this.maxThumbnailSize = maxThumbnailSize;
+            // The base constructor built the pages before the size was set, so they are built
+            // again with it.
+            this.RebuildPages();
         }
 
         /// <summary>

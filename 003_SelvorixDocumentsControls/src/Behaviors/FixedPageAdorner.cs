@@ -46,8 +46,11 @@ namespace Selvorix.Documents.Controls.Behaviors {
         protected override void OnAttached() {
             base.OnAttached();
             AssociatedObject.FixedPageChanged += this.AssociatedObject_FixedPageChanged;
-            // Covers a page that is already loaded at attach time; later pages are built from
-            // their Loaded event.
+            // The page held at attach time is hooked like later pages, so one that loads after
+            // attach is built from its Loaded event; one already loaded is built here.
+            if (AssociatedObject.FixedPage != null) {
+                AssociatedObject.FixedPage.Loaded += FixedPage_Loaded;
+            }
             UpdateFixedPage();
         }
 
@@ -57,6 +60,9 @@ namespace Selvorix.Documents.Controls.Behaviors {
         protected override void OnDetaching() {
             base.OnDetaching();
             AssociatedObject.FixedPageChanged -= this.AssociatedObject_FixedPageChanged;
+            if (AssociatedObject.FixedPage != null) {
+                AssociatedObject.FixedPage.Loaded -= FixedPage_Loaded;
+            }
 
             // Unhook the selection and store so their changes no longer redraw a detached
             // behaviour.
@@ -241,10 +247,12 @@ namespace Selvorix.Documents.Controls.Behaviors {
 
             var fixedPage = AssociatedObject.FixedPage;
 
-            // The page already carries an overlay, so repeated Loaded events never add a second
-            // one.
-            if (fixedPage.Elements().Any(c => GetIsAdorner(c))) {
-                return;
+            // An overlay the page already carries, from an earlier visit or another adorner, is
+            // replaced, so repeated Loaded events never add a second one and the fields below
+            // always point at this page's canvases.
+            var oldAdorner = fixedPage.Elements().FirstOrDefault(c => GetIsAdorner(c));
+            if (oldAdorner != null) {
+                fixedPage.Children.Remove((UIElement)oldAdorner);
             }
 
             // A null background leaves empty areas of a panel invisible to hit testing;

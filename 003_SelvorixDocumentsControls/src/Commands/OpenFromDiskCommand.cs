@@ -84,6 +84,8 @@ namespace Selvorix.Documents.Controls.Commands {
                 // reader stays in place.
                 DocumentDataSource.PackageReader = CreatePackageReader(fileStream);
             } catch (Exception error) {
+                // No reader took the file, so its stream is closed here.
+                fileStream.Dispose();
                 OnCreatePackageReaderFailed(error);
             }
         }
