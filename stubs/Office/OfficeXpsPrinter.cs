@@ -14,11 +14,6 @@ namespace Selvorix.Office2Silverlight
     internal static class OfficeXpsPrinter
     {
         /// <summary>
-        /// One LibreOffice profile serves one conversion at a time.
-        /// </summary>
-        static readonly object profileLock = new object();
-
-        /// <summary>
         /// Prints the document at documentPath into xpsPath. Throws when either step fails.
         /// </summary>
         public static void PrintToXps(string documentPath, string xpsPath)
@@ -27,11 +22,9 @@ namespace Selvorix.Office2Silverlight
             Directory.CreateDirectory(workDir);
             try
             {
-                string profile = new Uri(Path.Combine(Path.GetTempPath(), "o2sl-office-profile-" + Environment.UserName)).AbsoluteUri;
-                lock (profileLock)
-                {
-                    Run("soffice", string.Format("-env:UserInstallation={0} --headless --convert-to pdf --outdir \"{1}\" \"{2}\"", profile, workDir, documentPath));
-                }
+                // Each conversion has a LibreOffice profile of its own, so no two soffice runs share one.
+                string profile = new Uri(Path.Combine(workDir, "profile")).AbsoluteUri;
+                Run("soffice", string.Format("-env:UserInstallation={0} --headless --convert-to pdf --outdir \"{1}\" \"{2}\"", profile, workDir, documentPath));
                 string pdfPath = Path.Combine(workDir, Path.GetFileNameWithoutExtension(documentPath) + ".pdf");
                 if (!File.Exists(pdfPath))
                     throw new IOException("The document could not be printed: " + Path.GetFileName(documentPath));
