@@ -55,7 +55,7 @@ namespace Selvorix.ASP_NET
                     lock (converterLock)
                         lblVersion.Text = converter.GetVersion();
                 }
-                catch (System.Exception ex)
+                catch (System.Exception)
                 {
                     lbl_error.Text = @"Error: Remoting object ""OfficeConverter"" not found. Please run ""office2silverlight.exe /r:6777"" before.";
                 }
