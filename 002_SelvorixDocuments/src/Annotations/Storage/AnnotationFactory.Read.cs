@@ -24,9 +24,9 @@ namespace Selvorix.Documents.Annotations.Storage
 			annotation.Id = (Guid?)element.Attribute(XAnnotationStreamWriter.AttributeId) ?? annotation.Id;
 			annotation.CreationTime = (DateTime?)element.Attribute(XAnnotationStreamWriter.AttributeCreationTime) ?? annotation.CreationTime;
 			annotation.LastModificationTime = (DateTime?)element.Attribute(XAnnotationStreamWriter.AttributeLastModificationTime) ?? annotation.LastModificationTime;
-			foreach (XElement authors in element.Elements(XNamespace30.XAnnotationAnnotationName))
+			foreach (XElement authors in element.Elements(AnnotationElementNames.Author))
 			{
-				foreach (XElement author in authors.Elements(XNamespace30.XAnnotationAnnotationName))
+				foreach (XElement author in authors.Elements(AnnotationElementNames.Author))
 				{
 					annotation.Authors.Add(author.Value);
 				}

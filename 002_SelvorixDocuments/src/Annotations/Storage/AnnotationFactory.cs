@@ -93,9 +93,9 @@ namespace Selvorix.Documents.Annotations.Storage
 				                 annotation.CreationTime)
 				, new XAttribute(XAnnotationStreamWriter.AttributeLastModificationTime,
 				                 annotation.LastModificationTime)
-				, new XElement(XNamespace30.XAnnotationAnnotationName,
+				, new XElement(AnnotationElementNames.Author,
 				               from s in annotation.Authors select new XElement(
-				               XNamespace30.XAnnotationAnnotationName
+				               AnnotationElementNames.Author
 				               , new XText(s)))
 			);
 		}

@@ -5,12 +5,12 @@ namespace Selvorix.Documents.Annotations.Storage
     /// <summary>
     /// Element names of the stored annotation format.
     /// </summary>
-    public static class XNamespace30
+    public static class AnnotationElementNames
     {
         /// <summary>
         /// The name of the element that holds the authors of an annotation, and of each author
         /// element inside it.
         /// </summary>
-        public static readonly XName XAnnotationAnnotationName = XName.Get("Author", AnnotationStore.NamespaceAnnotations);
+        public static readonly XName Author = XName.Get("Author", AnnotationStore.NamespaceAnnotations);
     }
 }
