@@ -21,9 +21,9 @@ namespace Selvorix.Documents.Annotations.Storage
 				throw new ArgumentNullException("element");
 
 			T annotation = CreateAnnotation();
-			annotation.Id = (Guid?)element.Attribute(XAnnotationStreamWriter.AttributeId) ?? annotation.Id;
-			annotation.CreationTime = (DateTime?)element.Attribute(XAnnotationStreamWriter.AttributeCreationTime) ?? annotation.CreationTime;
-			annotation.LastModificationTime = (DateTime?)element.Attribute(XAnnotationStreamWriter.AttributeLastModificationTime) ?? annotation.LastModificationTime;
+			annotation.Id = (Guid?)element.Attribute(AnnotationAttributeNames.AttributeId) ?? annotation.Id;
+			annotation.CreationTime = (DateTime?)element.Attribute(AnnotationAttributeNames.AttributeCreationTime) ?? annotation.CreationTime;
+			annotation.LastModificationTime = (DateTime?)element.Attribute(AnnotationAttributeNames.AttributeLastModificationTime) ?? annotation.LastModificationTime;
 			foreach (XElement authors in element.Elements(AnnotationElementNames.Author))
 			{
 				foreach (XElement author in authors.Elements(AnnotationElementNames.Author))

@@ -88,10 +88,10 @@ namespace Selvorix.Documents.Annotations.Storage
 			// element, with one child per author using the same element name. An empty author list
 			// still writes the empty container.
 			return new XElement(elementName
-				, new XAttribute(XAnnotationStreamWriter.AttributeId, annotation.Id)
-				, new XAttribute(XAnnotationStreamWriter.AttributeCreationTime, 
+				, new XAttribute(AnnotationAttributeNames.AttributeId, annotation.Id)
+				, new XAttribute(AnnotationAttributeNames.AttributeCreationTime, 
 				                 annotation.CreationTime)
-				, new XAttribute(XAnnotationStreamWriter.AttributeLastModificationTime,
+				, new XAttribute(AnnotationAttributeNames.AttributeLastModificationTime,
 				                 annotation.LastModificationTime)
 				, new XElement(AnnotationElementNames.Author,
 				               from s in annotation.Authors select new XElement(

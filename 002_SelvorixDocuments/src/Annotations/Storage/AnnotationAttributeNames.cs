@@ -5,7 +5,7 @@ namespace Selvorix.Documents.Annotations.Storage
     /// <summary>
     /// Names of the attributes every stored annotation carries.
     /// </summary>
-    public static class XAnnotationStreamWriter
+    public static class AnnotationAttributeNames
     {
         public static readonly XName AttributeId = XName.Get("Id");
 
