@@ -21,7 +21,7 @@ namespace Selvorix.Documents.Fonts
 
 			fontStream.Seek(0, SeekOrigin.Begin);
 			byte[] header = ReadBytes(fontStream, 4);
-			uint signature = ConverBigEndianToUInt32(header, 0);
+			uint signature = ConvertBigEndianToUInt32(header, 0);
 			return signature == 0x00010000 /* TrueType */
 				|| signature == 0x4F54544F /* CFF /OpenType */
 				|| signature == 0x74746366; /* TrueType Collection */
@@ -36,7 +36,7 @@ namespace Selvorix.Documents.Fonts
 
 			fontStream.Seek(0, SeekOrigin.Begin);
 			byte[] header = ReadBytes(fontStream, 12);
-			uint signature = ConverBigEndianToUInt32(header, 0);
+			uint signature = ConvertBigEndianToUInt32(header, 0);
 			if (signature == 0x00010000 /* TrueType */)
 			{
 				FontInfo font = new FontInfo();
@@ -57,7 +57,7 @@ namespace Selvorix.Documents.Fonts
 			{
 				FontInfo font = new FontInfo();
 				font.FontType = FontType.TrueTypeCollection;
-				font.FontCount = (int)ConverBigEndianToUInt32(header, 8);
+				font.FontCount = (int)ConvertBigEndianToUInt32(header, 8);
 				font.Initialize(fontStream);
 				return font;
 			}
@@ -121,14 +121,14 @@ namespace Selvorix.Documents.Fonts
 			{
 				stream.Seek(12, SeekOrigin.Begin);
 				byte[] directoryOffsets = ReadBytes(stream, 4 * font.FontCount);
-				offset = ConverBigEndianToUInt32(directoryOffsets, 4 * fontIndex);
+				offset = ConvertBigEndianToUInt32(directoryOffsets, 4 * fontIndex);
 			}
 
 			// Read the offset portion of the TTC
 			stream.Seek(offset, SeekOrigin.Begin);
 			byte[] ttcData = ReadBytes(stream, 12);
 
-			uint sfntVersion = ConverBigEndianToUInt32(ttcData, 0);
+			uint sfntVersion = ConvertBigEndianToUInt32(ttcData, 0);
 			if (
 				sfntVersion != 0x00010000
 				&& sfntVersion != 0x4F54544F
@@ -138,7 +138,7 @@ namespace Selvorix.Documents.Fonts
 				throw new IOException(Resources.InvalidOpenTypeFontStream);
 			}
 
-			ushort numTables = ConverBigEndianToUInt16(ttcData, 4);
+			ushort numTables = ConvertBigEndianToUInt16(ttcData, 4);
 
 			Dictionary tables = new Dictionary();
 
@@ -159,8 +159,8 @@ namespace Selvorix.Documents.Fonts
 					// Find table offsets and size
 					long current = stream.Position;
 
-					uint offsetInStream = ConverBigEndianToUInt32(tableData, 8);
-					uint size = ConverBigEndianToUInt32(tableData, 12);
+					uint offsetInStream = ConvertBigEndianToUInt32(tableData, 8);
+					uint size = ConvertBigEndianToUInt32(tableData, 12);
 
 					// Read the table data
 					stream.Seek(offsetInStream, SeekOrigin.Begin);
@@ -199,30 +199,30 @@ namespace Selvorix.Documents.Fonts
 			byte[] horitalTable = tables["hhea"];
 			byte[] osTable = tables["OS/2"];
 
-			font.HorizontalMetricCount = ConverBigEndianToUInt16(horitalTable, 34);
-			font.UnitsPerEm = ConverBigEndianToUInt16(headerTable, 18);
-			double horitalAscender = ConverBigEndianToInt16(horitalTable, 4);
-			double horitalDecender = ConverBigEndianToInt16(horitalTable, 6);
-			double horitalLineGap = ConverBigEndianToInt16(horitalTable, 8);
+			font.HorizontalMetricCount = ConvertBigEndianToUInt16(horitalTable, 34);
+			font.UnitsPerEm = ConvertBigEndianToUInt16(headerTable, 18);
+			double horitalAscender = ConvertBigEndianToInt16(horitalTable, 4);
+			double horitalDecender = ConvertBigEndianToInt16(horitalTable, 6);
+			double horitalLineGap = ConvertBigEndianToInt16(horitalTable, 8);
 
 			if (osTable != null)
 			{
-				font.EmbeddingRights = (FontEmbeddingRight)ConverBigEndianToUInt16(osTable, 8);
+				font.EmbeddingRights = (FontEmbeddingRight)ConvertBigEndianToUInt16(osTable, 8);
 
-				ushort version = ConverBigEndianToUInt16(osTable, 0);
+				ushort version = ConvertBigEndianToUInt16(osTable, 0);
 				if (version >= 2)
 				{
-					font.XHeight = ConverBigEndianToInt16(osTable, 86 /* bytes 86-87 */);
-					font.CapHeight = ConverBigEndianToInt16(osTable, 88 /* bytes 88-89 */);
+					font.XHeight = ConvertBigEndianToInt16(osTable, 86 /* bytes 86-87 */);
+					font.CapHeight = ConvertBigEndianToInt16(osTable, 88 /* bytes 88-89 */);
 				}
 			}
 
 			// Find the vertical metrics
-			if (osTable != null && (ConverBigEndianToUInt16(osTable, 62) & 0x0080 ) != 0)
+			if (osTable != null && (ConvertBigEndianToUInt16(osTable, 62) & 0x0080 ) != 0)
 			{
-				short typoAscender = ConverBigEndianToInt16(osTable, 68);
-				short typoDecender = ConverBigEndianToInt16(osTable, 70);
-				short typoLineGap = ConverBigEndianToInt16(osTable, 72);
+				short typoAscender = ConvertBigEndianToInt16(osTable, 68);
+				short typoDecender = ConvertBigEndianToInt16(osTable, 70);
+				short typoLineGap = ConvertBigEndianToInt16(osTable, 72);
 				font.Ascender = typoAscender + typoLineGap;
 				font.Descender = typoDecender;
 				font.LineGap = typoLineGap;
@@ -237,8 +237,8 @@ namespace Selvorix.Documents.Fonts
 
 				if (osTable != null)
 				{
-					vhea_ascender = ConverBigEndianToInt16(osTable, 74);
-					vhea_descender = -ConverBigEndianToInt16(osTable, 76);
+					vhea_ascender = ConvertBigEndianToInt16(osTable, 74);
+					vhea_descender = -ConvertBigEndianToInt16(osTable, 76);
 					vhea_lineGap = horitalLineGap;
 				}
 				else
@@ -268,20 +268,20 @@ namespace Selvorix.Documents.Fonts
 			{
 				List<CharacterToGlyphIndexMap> maps = new List<CharacterToGlyphIndexMap>();
 
-				ushort numberOfSubtables = ConverBigEndianToUInt16(cmap, 2);
+				ushort numberOfSubtables = ConvertBigEndianToUInt16(cmap, 2);
 
 				for (int i = 0; i < numberOfSubtables; i++)
 				{
-					ushort platformID = ConverBigEndianToUInt16(cmap, i * 8 + 4);
-					ushort encodingID = ConverBigEndianToUInt16(cmap, i * 8 + 6);
+					ushort platformID = ConvertBigEndianToUInt16(cmap, i * 8 + 4);
+					ushort encodingID = ConvertBigEndianToUInt16(cmap, i * 8 + 6);
 
 					CharacterToGlyphIndexMap map = new CharacterToGlyphIndexMap(platformID, encodingID);
 					maps.Add(map);
 
 					// Offset is from the start of the table
-					int offset = (int)ConverBigEndianToUInt32(cmap, i * 8 + 8);
+					int offset = (int)ConvertBigEndianToUInt32(cmap, i * 8 + 8);
 
-					ushort format = ConverBigEndianToUInt16(cmap, offset);
+					ushort format = ConvertBigEndianToUInt16(cmap, offset);
 
 					if (format == 0)
 					{
@@ -319,16 +319,16 @@ namespace Selvorix.Documents.Fonts
 						//   	uint16  idRangeOffset[segCount]     	Offsets into glyphIdArray or 0
 						//   	uint16  glyphIdArray[ ]             	Glyph index array (arbitrary length)
 
-						int segment = ConverBigEndianToUInt16(cmap, offset + 6) / 2;
+						int segment = ConvertBigEndianToUInt16(cmap, offset + 6) / 2;
 						for (int j = 0; j < segment; j++)
 						{
 							int idOffset = offset + 16 + (segment * 2) + j * 2;
 							int rangeOffset = offset + 16 + (segment * 6) + j * 2;
 
-							ushort endCode = ConverBigEndianToUInt16(cmap, offset + 14 + j * 2);
-							ushort startCode = ConverBigEndianToUInt16(cmap, idOffset);
-							ushort idDelta = ConverBigEndianToUInt16(cmap, offset + 16 + (segment * 4) + j * 2);
-							ushort idRangeOffset = ConverBigEndianToUInt16(cmap, rangeOffset);
+							ushort endCode = ConvertBigEndianToUInt16(cmap, offset + 14 + j * 2);
+							ushort startCode = ConvertBigEndianToUInt16(cmap, idOffset);
+							ushort idDelta = ConvertBigEndianToUInt16(cmap, offset + 16 + (segment * 4) + j * 2);
+							ushort idRangeOffset = ConvertBigEndianToUInt16(cmap, rangeOffset);
 
 							if (idRangeOffset == 0)
 							{
@@ -343,7 +343,7 @@ namespace Selvorix.Documents.Fonts
 								for (int k = startCode; k <= endCode; k++)
 								{
 									// The glyph index array can be found at idRangeOffset + &idRangeOffset + (idRangeOffset[i] / 2) + (c - startCode[i])
-									ushort glyphId = ConverBigEndianToUInt16(cmap, rangeOffset + 2 * (k -startCode) + idRangeOffset);
+									ushort glyphId = ConvertBigEndianToUInt16(cmap, rangeOffset + 2 * (k -startCode) + idRangeOffset);
 									// A nonzero glyph index found this way is offset by idDelta too
 									map[k] = glyphId == 0 ? glyphId : (ushort)(glyphId + idDelta);
 								}
@@ -363,12 +363,12 @@ namespace Selvorix.Documents.Fonts
 						//2 	uint16  entryCount   	Number of character codes in subrange. 
 						//2 	uint16  glyphIdArray[entryCount]          	Array of glyph index values for character codes in the range. 
 
-						ushort firstCode = ConverBigEndianToUInt16(cmap, offset + 6);
-						ushort entryCount = ConverBigEndianToUInt16(cmap, offset + 8);
+						ushort firstCode = ConvertBigEndianToUInt16(cmap, offset + 6);
+						ushort entryCount = ConvertBigEndianToUInt16(cmap, offset + 8);
 
 						for (int j = 0; j < entryCount; j++)
 						{
-							ushort glyphId = ConverBigEndianToUInt16(cmap, offset + 10 + j * 2);
+							ushort glyphId = ConvertBigEndianToUInt16(cmap, offset + 10 + j * 2);
 							map[firstCode + j] = glyphId;
 
 						}
@@ -417,7 +417,7 @@ namespace Selvorix.Documents.Fonts
 			if (maxp != null)
 			{
 				// Read GlyphCount Payload
-				font.GlyphCount = ConverBigEndianToUInt16(maxp, 4);
+				font.GlyphCount = ConvertBigEndianToUInt16(maxp, 4);
 			}
 		}
 
@@ -427,9 +427,9 @@ namespace Selvorix.Documents.Fonts
 
 			if (name != null)
 			{
-				ushort format = ConverBigEndianToUInt16(name, 0);
-				ushort count = ConverBigEndianToUInt16(name, 2);
-				ushort storageOffset = ConverBigEndianToUInt16(name, 4);
+				ushort format = ConvertBigEndianToUInt16(name, 0);
+				ushort count = ConvertBigEndianToUInt16(name, 2);
+				ushort storageOffset = ConvertBigEndianToUInt16(name, 4);
 
 				for (int i = 0; i < count; i++)
 				{
@@ -438,13 +438,13 @@ namespace Selvorix.Documents.Fonts
 
 					if (nameEncoding.HasValue)
 					{
-						ushort nameType = ConverBigEndianToUInt16(name, i * 12 + 12);
+						ushort nameType = ConvertBigEndianToUInt16(name, i * 12 + 12);
 						IDictionary<int, string> nameString = GetNameDictionary(font, nameType);
 
 						if (nameString != null)
 						{
-							ushort nameLength = ConverBigEndianToUInt16(name, i * 12 + 14);
-							ushort nameOffset = ConverBigEndianToUInt16(name, i * 12 + 16);
+							ushort nameLength = ConvertBigEndianToUInt16(name, i * 12 + 14);
+							ushort nameOffset = ConvertBigEndianToUInt16(name, i * 12 + 16);
 
 							if (storageOffset + nameOffset + nameLength <= name.Length)
 							{
@@ -596,9 +596,9 @@ namespace Selvorix.Documents.Fonts
 			// 2 	uint16 length 
 			// 2 	uint16 offset
 			// Only Windows platform (3) names with a language ID below 0x8000 are used.
-			ushort platformID = ConverBigEndianToUInt16(buffer, recordOffset);
-			ushort encodingID = ConverBigEndianToUInt16(buffer, recordOffset + 2);
-			ushort nameLanguage = ConverBigEndianToUInt16(buffer, recordOffset + 4);
+			ushort platformID = ConvertBigEndianToUInt16(buffer, recordOffset);
+			ushort encodingID = ConvertBigEndianToUInt16(buffer, recordOffset + 2);
+			ushort nameLanguage = ConvertBigEndianToUInt16(buffer, recordOffset + 4);
 
 			if (nameLanguage < 0x8000)
 			{
@@ -618,7 +618,7 @@ namespace Selvorix.Documents.Fonts
 			// Version 3 post tables end after their 32-byte header
 			if (post != null && post.Length >= 36)
 			{
-				font.Quality = (ushort)ConverBigEndianToUInt16(post, 34);
+				font.Quality = (ushort)ConvertBigEndianToUInt16(post, 34);
 			}
 		}
 
@@ -635,7 +635,7 @@ namespace Selvorix.Documents.Fonts
 				// Glyphs past the long metrics reuse the last advance width
 				for (ushort i = 0; i < Math.Max(font.GlyphCount, font.HorizontalMetricCount); i++)
 				{
-					double value = ConverBigEndianToUInt16(hmtx, Math.Min(i, font.HorizontalMetricCount - 1) * 4) / ((double)font.UnitsPerEm);
+					double value = ConvertBigEndianToUInt16(hmtx, Math.Min(i, font.HorizontalMetricCount - 1) * 4) / ((double)font.UnitsPerEm);
 					font.AdvanceWidths[i] = value;
 				}
 			}
@@ -653,10 +653,10 @@ namespace Selvorix.Documents.Fonts
 			{
 				font.AdvanceHeights = new Dictionary<ushort, double>();
 				// The long vertical metric count is in vhea; glyphs past it reuse the last advance height
-				int verticalMetricCount = ConverBigEndianToUInt16(vhea, 34);
+				int verticalMetricCount = ConvertBigEndianToUInt16(vhea, 34);
 				for (ushort i = 0; i < Math.Max(font.GlyphCount, verticalMetricCount); i++)
 				{
-					double value = ConverBigEndianToUInt16(vmtx, Math.Min(i, verticalMetricCount - 1) * 4) / ((double)font.UnitsPerEm);
+					double value = ConvertBigEndianToUInt16(vmtx, Math.Min(i, verticalMetricCount - 1) * 4) / ((double)font.UnitsPerEm);
 					font.AdvanceHeights[i] = value;
 				}
 			}
@@ -683,21 +683,21 @@ namespace Selvorix.Documents.Fonts
         }
 
         // Convert two bytes big-endian to ushort
-        private static ushort ConverBigEndianToUInt16(byte[] buffer, int offset)
+        private static ushort ConvertBigEndianToUInt16(byte[] buffer, int offset)
         {
             ushort data = (ushort)(buffer[offset + 1] | (buffer[offset + 0] << 8));
             return data;
         }
 
 		// Convert two bytes big-endian to short
-		private static short ConverBigEndianToInt16(byte[] buffer, int offset)
+		private static short ConvertBigEndianToInt16(byte[] buffer, int offset)
 		{
 			short data = (short)(buffer[offset + 1] | (buffer[offset + 0] << 8));
 			return data;
 		}
 
         // Convert four bytes big-endian to uint
-        private static uint ConverBigEndianToUInt32(byte[] buffer, int offset)
+        private static uint ConvertBigEndianToUInt32(byte[] buffer, int offset)
         {
             uint data = (uint)(buffer[offset + 3] | buffer[offset + 2] << 8 | buffer[offset + 1] << 16 | buffer[offset + 0] << 24);
             return data;
