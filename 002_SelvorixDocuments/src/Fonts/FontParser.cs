@@ -196,14 +196,14 @@ namespace Selvorix.Documents.Fonts
 		private static void ParseMetrics(GlyphTypeface font, Dictionary tables)
 		{
 			byte[] headerTable = tables["head"];
-			byte[] horitalTable = tables["hhea"];
+			byte[] horizontalHeaderTable = tables["hhea"];
 			byte[] osTable = tables["OS/2"];
 
-			font.HorizontalMetricCount = ConvertBigEndianToUInt16(horitalTable, 34);
+			font.HorizontalMetricCount = ConvertBigEndianToUInt16(horizontalHeaderTable, 34);
 			font.UnitsPerEm = ConvertBigEndianToUInt16(headerTable, 18);
-			double horitalAscender = ConvertBigEndianToInt16(horitalTable, 4);
-			double horitalDecender = ConvertBigEndianToInt16(horitalTable, 6);
-			double horitalLineGap = ConvertBigEndianToInt16(horitalTable, 8);
+			double horizontalAscender = ConvertBigEndianToInt16(horizontalHeaderTable, 4);
+			double horizontalDescender = ConvertBigEndianToInt16(horizontalHeaderTable, 6);
+			double horizontalLineGap = ConvertBigEndianToInt16(horizontalHeaderTable, 8);
 
 			if (osTable != null)
 			{
@@ -221,36 +221,36 @@ namespace Selvorix.Documents.Fonts
 			if (osTable != null && (ConvertBigEndianToUInt16(osTable, 62) & 0x0080 ) != 0)
 			{
 				short typoAscender = ConvertBigEndianToInt16(osTable, 68);
-				short typoDecender = ConvertBigEndianToInt16(osTable, 70);
+				short typoDescender = ConvertBigEndianToInt16(osTable, 70);
 				short typoLineGap = ConvertBigEndianToInt16(osTable, 72);
 				font.Ascender = typoAscender + typoLineGap;
-				font.Descender = typoDecender;
+				font.Descender = typoDescender;
 				font.LineGap = typoLineGap;
 
 			}
 			else
 			{
 
-				double vhea_ascender;
-				double vhea_descender;
-				double vhea_lineGap;
+				double ascender;
+				double descender;
+				double lineGap;
 
 				if (osTable != null)
 				{
-					vhea_ascender = ConvertBigEndianToInt16(osTable, 74);
-					vhea_descender = -ConvertBigEndianToInt16(osTable, 76);
-					vhea_lineGap = horitalLineGap;
+					ascender = ConvertBigEndianToInt16(osTable, 74);
+					descender = -ConvertBigEndianToInt16(osTable, 76);
+					lineGap = horizontalLineGap;
 				}
 				else
 				{
-					vhea_ascender = horitalAscender;
-					vhea_descender = horitalDecender;
-					vhea_lineGap = horitalLineGap;
+					ascender = horizontalAscender;
+					descender = horizontalDescender;
+					lineGap = horizontalLineGap;
 				}
 
-				font.Ascender = vhea_ascender;
-				font.Descender = vhea_descender;
-				font.LineGap = horitalLineGap;
+				font.Ascender = ascender;
+				font.Descender = descender;
+				font.LineGap = horizontalLineGap;
 			}
 
 			font.Ascender = font.Ascender / ((double)font.UnitsPerEm);
