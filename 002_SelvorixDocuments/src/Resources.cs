@@ -85,9 +85,9 @@ namespace Selvorix.Documents {
             }
         }
         
-        public static string FontCanoBeNull {
+        public static string FontCannotBeNull {
             get {
-                return ResourceManager.GetString("FontCanoBeNull", resourceCulture);
+                return ResourceManager.GetString("FontCannotBeNull", resourceCulture);
             }
         }
         
@@ -97,9 +97,9 @@ namespace Selvorix.Documents {
             }
         }
         
-        public static string GlyphCanoBeNull {
+        public static string GlyphCannotBeNull {
             get {
-                return ResourceManager.GetString("GlyphCanoBeNull", resourceCulture);
+                return ResourceManager.GetString("GlyphCannotBeNull", resourceCulture);
             }
         }
         

@@ -76,7 +76,7 @@ namespace Selvorix.Documents.Fonts
 		{
 			if (font == null)
 			{
-				throw new ArgumentNullException(Resources.FontCanoBeNull);
+				throw new ArgumentNullException(Resources.FontCannotBeNull);
 			}
 
 			if (fontIndex < 0 || fontIndex >= font.FontCount)
@@ -104,7 +104,7 @@ namespace Selvorix.Documents.Fonts
 		{
 			if (font == null)
 			{
-				throw new ArgumentNullException(Resources.FontCanoBeNull);
+				throw new ArgumentNullException(Resources.FontCannotBeNull);
 			}
 
 			if (fontIndex < 0 || fontIndex >= font.FontCount)

@@ -94,7 +94,7 @@ namespace Selvorix.Documents.Fonts
 		{
             if (glyphs == null)
 			{
-				throw new ArgumentNullException(Resources.GlyphCanoBeNull);
+				throw new ArgumentNullException(Resources.GlyphCannotBeNull);
 			}
 
 			// Find the GlyphTypeface information, found in properties or we will create one here
