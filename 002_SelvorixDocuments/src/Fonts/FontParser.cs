@@ -140,7 +140,7 @@ namespace Selvorix.Documents.Fonts
 
 			ushort numTables = ConvertBigEndianToUInt16(ttcData, 4);
 
-			Dictionary tables = new Dictionary();
+			TableDictionary tables = new TableDictionary();
 
 			byte[] tableData;
 			string tag;
@@ -193,7 +193,7 @@ namespace Selvorix.Documents.Fonts
 				|| tag == "cmap" || tag == "hmtx" || tag == "post" || tag == "vhea" || tag == "vmtx";
 		}
 
-		private static void ParseMetrics(GlyphTypeface font, Dictionary tables)
+		private static void ParseMetrics(GlyphTypeface font, TableDictionary tables)
 		{
 			byte[] headerTable = tables["head"];
 			byte[] horizontalHeaderTable = tables["hhea"];
@@ -260,7 +260,7 @@ namespace Selvorix.Documents.Fonts
 			font.XHeight = font.XHeight / ((double)font.UnitsPerEm);
 		}
 
-		private static void ParseCharacterMaps(GlyphTypeface font, Dictionary tables)
+		private static void ParseCharacterMaps(GlyphTypeface font, TableDictionary tables)
 		{
 			byte[] cmap = tables["cmap"];
 
@@ -406,7 +406,7 @@ namespace Selvorix.Documents.Fonts
 			}
 		}
 
-		private static void ParseGlyphCount(GlyphTypeface font, Dictionary tables)
+		private static void ParseGlyphCount(GlyphTypeface font, TableDictionary tables)
 		{
 			byte[] maxp = tables["maxp"];
 			// Glyph Count
@@ -421,7 +421,7 @@ namespace Selvorix.Documents.Fonts
 			}
 		}
 
-		private static void ParseNames(GlyphTypeface font, Dictionary tables)
+		private static void ParseNames(GlyphTypeface font, TableDictionary tables)
 		{
 			byte[] name = tables["name"];
 
@@ -611,7 +611,7 @@ namespace Selvorix.Documents.Fonts
 			return null;
 		}
 
-		private static void ParseQuality(GlyphTypeface font, Dictionary tables)
+		private static void ParseQuality(GlyphTypeface font, TableDictionary tables)
 		{
 			byte[] post = tables["post"];
 
@@ -622,7 +622,7 @@ namespace Selvorix.Documents.Fonts
 			}
 		}
 
-		private static void ParseAdvanceWidths(GlyphTypeface font, Dictionary tables)
+		private static void ParseAdvanceWidths(GlyphTypeface font, TableDictionary tables)
 		{
 			byte[] hmtx = tables["hmtx"];
 
@@ -641,7 +641,7 @@ namespace Selvorix.Documents.Fonts
 			}
 		}
 
-		private static void ParseAdvanceHeights(GlyphTypeface font, Dictionary tables)
+		private static void ParseAdvanceHeights(GlyphTypeface font, TableDictionary tables)
 		{
 			byte[] vmtx = tables["vmtx"];
 			byte[] vhea = tables["vhea"];
@@ -704,11 +704,11 @@ namespace Selvorix.Documents.Fonts
         }
 
         // Table dictionary with an indexer that returns null for missing tags.
-		private class Dictionary
+		private class TableDictionary
         {
             private System.Collections.Generic.Dictionary<string, byte[]> dictionary;
 
-            public Dictionary() { dictionary = new System.Collections.Generic.Dictionary<string, byte[]>(); }
+            public TableDictionary() { dictionary = new System.Collections.Generic.Dictionary<string, byte[]>(); }
 
 			public byte[] this[string key]
             {
