@@ -108,7 +108,7 @@ namespace Selvorix.Documents.IO
         private void Parse(XpsClient client, PageContent pageContent, LoadFixedPageSettings settings, FixedPageWriter pageWriter, bool withResources)
         {
             this.context = new PageProcessorContext(client, pageContent, settings);
-            this.context.ProcessorContextFixedPageSerializer = pageWriter;
+            this.context.PageWriter = pageWriter;
             this.writer = pageWriter;
             this.document = this.context.PackageOwner;
             this.loadResources = withResources;
@@ -911,7 +911,7 @@ namespace Selvorix.Documents.IO
             Uri partUri = new Uri(UriHelper.GetUriStringWithoutFragment(fontUri), UriKind.RelativeOrAbsolute);
             try
             {
-                Stream stream = this.context.ProcessorContextXpsClient.LoadRequiredPart(this.document.PackageReader, partUri, true);
+                Stream stream = this.context.Client.LoadRequiredPart(this.document.PackageReader, partUri, true);
                 ContentType contentType = this.document.ContentTypes.GetContentType(partUri);
                 string fileName = partUri.GetFileName();
 
@@ -1001,7 +1001,7 @@ namespace Selvorix.Documents.IO
 
         private Stream LoadPart(Uri partUri)
         {
-            return this.context.ProcessorContextXpsClient.LoadRequiredPart(this.document.PackageReader, partUri, true, this.loadResources);
+            return this.context.Client.LoadRequiredPart(this.document.PackageReader, partUri, true, this.loadResources);
         }
 
         /// <summary>

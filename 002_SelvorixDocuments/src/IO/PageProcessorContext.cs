@@ -35,28 +35,28 @@ namespace Selvorix.Documents.IO
         {
             // The same settings object goes to the base for warning filtering and is kept here in
             // its page-specific type.
-            ProcessorContextPageParent = parent; 
-            ProcessorContextXpsClient = client;
-            ProcessorContextLoadFixedPageSettings = settings;
+            ParentPage = parent; 
+            Client = client;
+            PageSettings = settings;
         }
 
         #endregion Constructor
 
         #region Public properties
 
-        public PageContent ProcessorContextPageParent
+        public PageContent ParentPage
         {
             get { return this.parentPage; }
             private set { this.parentPage = value; }
         }
 
-        public XpsClient ProcessorContextXpsClient
+        public XpsClient Client
         {
             get { return this.xpsClient; }
             private set { this.xpsClient = value; }
         }
 
-        public LoadFixedPageSettings ProcessorContextLoadFixedPageSettings
+        public LoadFixedPageSettings PageSettings
         {
             get { return this.pageSettings; }
             private set { this.pageSettings = value; }
@@ -66,7 +66,7 @@ namespace Selvorix.Documents.IO
         /// The only settable property after construction, so the writer can be attached once the
         /// context exists.
         /// </summary>
-        public FixedPageWriter ProcessorContextFixedPageSerializer
+        public FixedPageWriter PageWriter
         {
             get { return this.pageWriter; }
             set { this.pageWriter = value; }
@@ -75,19 +75,19 @@ namespace Selvorix.Documents.IO
         public XpsDocument PackageOwner
         {
             // Throws if the context was built with a null parent page.
-            get { return this.ProcessorContextPageParent.Owner; }
+            get { return this.ParentPage.Owner; }
         }
 
         /// <summary>
         /// Reports whether the map exists without creating it; reading
-        /// ProcessorContextRelationshipsMap creates it.
+        /// Relationships creates it.
         /// </summary>
-        public bool ProcessorContextRelationships
+        public bool HasRelationships
         {
             get { return this.relationships != null; }
         }
 
-        public Dictionary<Uri, string> ProcessorContextRelationshipsMap
+        public Dictionary<Uri, string> Relationships
         {
             get{
                 // Lazily created on first read, so callers always get a non-null map.
