@@ -86,7 +86,7 @@ namespace Selvorix.Documents.Search
 
                     if (page.Text == null)
                     {
-                        App.EnsureLanguage(page);
+                        PageTextLoader.EnsureText(page);
                     }
 
                     var matches = searchProvider.SearchText(page.Text, textToSearch);
