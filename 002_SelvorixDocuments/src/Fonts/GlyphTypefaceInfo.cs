@@ -58,7 +58,7 @@ namespace Selvorix.Documents.Fonts
                 {
                     // Version is formatted with the invariant culture, so the URI uses a period as
                     // the decimal separator in every locale.
-                    uri = new Uri(string.Format(Display.systemTypefaceFormat, FontFileName, Version.ToString(System.Globalization.CultureInfo.InvariantCulture)),
+                    uri = new Uri(string.Format(UriFormats.SystemTypeface, FontFileName, Version.ToString(System.Globalization.CultureInfo.InvariantCulture)),
                         UriKind.Absolute);
                 }
                 return uri;
