@@ -97,7 +97,7 @@ namespace Selvorix.Documents.IO
 
             try
             {
-                var page = (FixedPage)XamlReader.Load(_result.XamlStream);
+                var page = (FixedPage)XamlReader.Load(_result.Xaml);
                 page.PageNumber = this.PageContent.PageNumber;
                 page.Text = this.PageContent.Text;
                 // Page text positions run from offset 0 to the text length, both tagged with this

@@ -10,16 +10,16 @@ namespace Selvorix.Documents.IO
     /// </summary>
     internal class PackageReaderResult
     {
-        public PackageReaderResult(string xamlStream, IDictionary<Uri, StreamResourceInfo> images)
+        public PackageReaderResult(string xaml, IDictionary<Uri, StreamResourceInfo> images)
         {
-            this.XamlStream = xamlStream;
+            this.Xaml = xaml;
             this.Images = images;
         }
 
         /// <summary>
         /// Gets the page markup, for <c>XamlReader.Load</c> (which takes a string in Silverlight).
         /// </summary>
-        public string XamlStream { get; private set; }
+        public string Xaml { get; private set; }
 
         /// <summary>
         /// Gets the image parts of the page, keyed by the part URI that the page's image brushes
