@@ -23,7 +23,7 @@ namespace Selvorix.Documents
         /// Package-specific fields such as keywords, revision and lastPrinted come from this
         /// namespace.
         /// </summary>
-        private const string OpcRelationshipPrefix = "http://schemas.openxmlformats.org/package/2006/metadata/core-properties";
+        private const string OpcCorePropertiesPrefix = "http://schemas.openxmlformats.org/package/2006/metadata/core-properties";
 
         /// <summary>
         /// Keyed by full XName, so properties with the same local name in different namespaces stay
@@ -79,7 +79,7 @@ namespace Selvorix.Documents
         /// <value>The category of the document.</value>
         public string Category
         {
-            get { return Lookup(XName.Get("category", OpcRelationshipPrefix)); }
+            get { return Lookup(XName.Get("category", OpcCorePropertiesPrefix)); }
         }
 
         /// <summary>
@@ -88,7 +88,7 @@ namespace Selvorix.Documents
         /// <value>The status of the resource, as described by this package.</value>
         public string ContentStatus
         {
-            get { return Lookup(XName.Get("contentStatus", OpcRelationshipPrefix)); }
+            get { return Lookup(XName.Get("contentStatus", OpcCorePropertiesPrefix)); }
         }
 
         /// <summary>
@@ -98,7 +98,7 @@ namespace Selvorix.Documents
         /// <seealso cref="http://openxmlcomm.org/wiki/Open_Packaging_Conventions_White_Paper"/>
         public string ContentType
         {
-            get { return Lookup(XName.Get("contentType", OpcRelationshipPrefix)); }
+            get { return Lookup(XName.Get("contentType", OpcCorePropertiesPrefix)); }
         }
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace Selvorix.Documents
         /// <value>The delimited list(s) of words.</value>
         public string Keywords
         {
-            get { return Lookup(XName.Get("keywords", OpcRelationshipPrefix)); }
+            get { return Lookup(XName.Get("keywords", OpcCorePropertiesPrefix)); }
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace Selvorix.Documents
         /// <value>The user who last modified the package.</value>
         public string LastModifiedBy
         {
-            get { return Lookup(XName.Get("lastModifiedBy", OpcRelationshipPrefix)); }
+            get { return Lookup(XName.Get("lastModifiedBy", OpcCorePropertiesPrefix)); }
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace Selvorix.Documents
         /// <value>The date of the last time the package content was printed.</value>
         public DateTime? LastPrinted
         {
-            get { return LookupDate(XName.Get("lastPrinted", OpcRelationshipPrefix)); }
+            get { return LookupDate(XName.Get("lastPrinted", OpcCorePropertiesPrefix)); }
         }
 
         /// <summary>
@@ -188,7 +188,7 @@ namespace Selvorix.Documents
         /// <value>The revision number of the content described by the package or the version of the package.</value>
         public string Revision
         {
-            get { return Lookup(XName.Get("revision", OpcRelationshipPrefix)); }
+            get { return Lookup(XName.Get("revision", OpcCorePropertiesPrefix)); }
         }
 
         /// <summary>
@@ -215,7 +215,7 @@ namespace Selvorix.Documents
         /// <value>The version number of the package.</value>
         public string Version
         {
-            get { return Lookup(XName.Get("version", OpcRelationshipPrefix)); }
+            get { return Lookup(XName.Get("version", OpcCorePropertiesPrefix)); }
         }
 
         /// <summary>
