@@ -39,9 +39,9 @@ namespace Selvorix.Documents.Fonts
             }
         }
 
-        public bool TryGetFontFace(Uri documentUri)
+        public bool ContainsFontFace(Uri uri)
         {
-            return _faces.ContainsKey(documentUri);
+            return _faces.ContainsKey(uri);
         }
 
         /// <summary>

@@ -903,7 +903,7 @@ namespace Selvorix.Documents.IO
             }
 
             GlyphsCache cache = this.document.GetFontCache();
-            if (cache.TryGetFontFace(fontUri))
+            if (cache.ContainsFontFace(fontUri))
             {
                 return;
             }
