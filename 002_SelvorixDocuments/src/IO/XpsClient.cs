@@ -273,13 +273,11 @@ namespace Selvorix.Documents.IO
                 }
             }
 
-            AsyncCompletedEventArgs e2 = new LoadXpsDocumentCompletedEventArgs(
+            return new LoadXpsDocumentCompletedEventArgs(
                 error,
                 cancelled,
                 document,
                 CurrentOperation.UserSuppliedState);
-
-            return e2;
         }
 
         /// <summary>
@@ -364,15 +362,13 @@ namespace Selvorix.Documents.IO
                 fixedPage = null;
             }
 
-            AsyncCompletedEventArgs e2 = new LoadFixedPageCompletedEventArgs(
+            return new LoadFixedPageCompletedEventArgs(
                 error,
                 cancelled,
                 pageContent,
                 fixedPage,
                 settings,
                 CurrentOperation.UserSuppliedState);
-
-            return e2;
         }
 
         /// <summary>
@@ -399,14 +395,12 @@ namespace Selvorix.Documents.IO
                 stream = null;
             }
 
-            AsyncCompletedEventArgs e2 = new LoadResourceCompletedEventArgs(
+            return new LoadResourceCompletedEventArgs(
                 error,
                 cancelled,
                 resource,
                 stream,
                 CurrentOperation.UserSuppliedState);
-
-            return e2;
         }
 
         private IEnumerable<ContentType> LoadContentTypes(IPackageReader packageReader)
@@ -730,37 +724,27 @@ namespace Selvorix.Documents.IO
 
         internal Stream LoadRequiredPart(IPackageReader packageReader, string partName, bool required)
         {
-            var stream = LoadRequiredPart(packageReader, partName, required, true);
-
-            return stream;
+            return LoadRequiredPart(packageReader, partName, required, true);
         }
 
         internal Stream LoadRequiredPart(IPackageReader packageReader, string partName, bool required, bool isPackageUri)
         {
-            var stream = LoadRequiredPart(packageReader, UriHelper.CreatePartUri(partName), required, isPackageUri);
-
-            return stream;
+            return LoadRequiredPart(packageReader, UriHelper.CreatePartUri(partName), required, isPackageUri);
         }
 
         internal Stream LoadRequiredPart(XpsPartBase part, bool required)
         {
-            var stream = LoadRequiredPart(part, required, true);
-
-            return stream;
+            return LoadRequiredPart(part, required, true);
         }
 
         internal Stream LoadRequiredPart(XpsPartBase part, bool required, bool isPackageUri)
         {
-            var stream = LoadRequiredPart(part.Owner.PackageReader, part.Uri, required, isPackageUri);
-
-            return stream;
+            return LoadRequiredPart(part.Owner.PackageReader, part.Uri, required, isPackageUri);
         }
 
         internal Stream LoadRequiredPart(IPackageReader packageReader, Uri partUri, bool required)
         {
-            var stream = LoadRequiredPart(packageReader, partUri, required, true);
-
-            return stream;
+            return LoadRequiredPart(packageReader, partUri, required, true);
         }
 
         internal Stream LoadRequiredPart(IPackageReader packageReader, Uri partUri, bool required, bool isPackageUri)
@@ -977,9 +961,7 @@ namespace Selvorix.Documents.IO
 
         private IEnumerable<PackageRelationship> LoadRelationships(IPackageReader packageReader, string partUri, bool required)
         {
-            var packageRelationships = LoadRelationships(packageReader, UriHelper.CreatePartUri(partUri), required);
-
-            return packageRelationships;
+            return LoadRelationships(packageReader, UriHelper.CreatePartUri(partUri), required);
         }
 
         private IEnumerable<PackageRelationship> LoadRelationships(IPackageReader packageReader, Uri partUri, bool required)
@@ -996,7 +978,7 @@ namespace Selvorix.Documents.IO
 
                     // External relationships are left out, so only targets inside the package are
                     // ever resolved or loaded.
-                    var relationships = document.Descendants(XName.Get("Relationship", document.Root.Name.NamespaceName)).
+                    return document.Descendants(XName.Get("Relationship", document.Root.Name.NamespaceName)).
                                 Where(relationship => ((string)relationship.Attribute("TargetMode"))!="External")
                                 .Select(
                                     relationship =>
@@ -1008,9 +990,6 @@ namespace Selvorix.Documents.IO
                                         TargetUri = UriHelper.CreatePartUri(partUri, (string)relationship.Attribute("Target"))
                                         
                                     }).ToArray();
-
-                    
-                    return relationships;
                 }
             }
 
@@ -1025,7 +1004,7 @@ namespace Selvorix.Documents.IO
             {
                 XDocument document = XDocument.Load(stream);
 
-                var storyFragments = 
+                return
                     document.Descendants(XName.Get("StoryFragment", "http://schemas.microsoft.com/xps/2005/06/storyfragment")).
                         Select(
                             storyFragment =>
@@ -1037,8 +1016,6 @@ namespace Selvorix.Documents.IO
                                 StoryName = (string)storyFragment.Attribute("StoryName"),
                                 BlockElements = LoadBlockElements(storyFragment)
                             }).ToArray();
-
-                return storyFragments;
             }
         }
 
@@ -1046,10 +1023,8 @@ namespace Selvorix.Documents.IO
         {
             // Each child element becomes a block element. An element of an unknown kind throws
             // NotSupportedException, which fails the whole fragment load.
-            var blockElements = element.Elements().
+            return element.Elements().
                 Select(childElement => LoadBlockElement(childElement)).ToArray();
-
-            return blockElements;
         }
 
         private static BlockElement LoadBlockElement(XElement element)
