@@ -434,7 +434,6 @@ namespace Selvorix.Documents.IO
                 // fully qualified XML name.
                 var properties = document.Descendants(XName.Get("coreProperties", document.Root.Name.NamespaceName)).
                                 Elements().
-                                Select(element => element).
                                 Select(element => new KeyValuePair<XName, string>(element.Name, element.Value));
 
                 return new PackageProperties(properties);
@@ -506,8 +505,7 @@ namespace Selvorix.Documents.IO
                 // DocumentNumber of the document.
                 var docRefs = document.Descendants(
                         XName.Get("DocumentReference", "http://schemas.microsoft.com/xps/2005/06"))
-                        .Select((element, index) => new { Element = element, Index = index })
-                        .Select(docRef => docRef);
+                        .Select((element, index) => new { Element = element, Index = index });
 
                 // Pages are numbered consecutively across every document in the sequence. For
                 // example, if document 0 has 3 pages, the pages of document 1 start at offset 3.
