@@ -60,8 +60,7 @@ namespace Selvorix.Documents
         /// <returns>The file name of the specified URI.</returns>
         public static string GetFileName(this Uri uri)
         {
-            string name = Path.GetFileName(UriHelper.GetUriStringWithoutFragment(uri));
-            return name;
+            return Path.GetFileName(UriHelper.GetUriStringWithoutFragment(uri));
         }
 
         /// <summary>
@@ -269,9 +268,7 @@ namespace Selvorix.Documents
             string fileName = Path.GetFileName(partUri);
             // The backslash is accepted because CreatePartUri splits on both slash kinds; for
             // "pages/1.fpage" this gives "pages/_rels/1.fpage.rels".
-            Uri relationshipUri = CreatePartUri(partUri, String.Format(CultureInfo.InvariantCulture, "_rels\\{0}.rels", fileName));
-
-            return relationshipUri;
+            return CreatePartUri(partUri, String.Format(CultureInfo.InvariantCulture, "_rels\\{0}.rels", fileName));
         }
     }
 }

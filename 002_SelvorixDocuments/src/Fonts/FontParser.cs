@@ -685,22 +685,19 @@ namespace Selvorix.Documents.Fonts
         // Convert two bytes big-endian to ushort
         private static ushort ConvertBigEndianToUInt16(byte[] buffer, int offset)
         {
-            ushort data = (ushort)(buffer[offset + 1] | (buffer[offset + 0] << 8));
-            return data;
+            return (ushort)(buffer[offset + 1] | (buffer[offset + 0] << 8));
         }
 
 		// Convert two bytes big-endian to short
 		private static short ConvertBigEndianToInt16(byte[] buffer, int offset)
 		{
-			short data = (short)(buffer[offset + 1] | (buffer[offset + 0] << 8));
-			return data;
+			return (short)(buffer[offset + 1] | (buffer[offset + 0] << 8));
 		}
 
         // Convert four bytes big-endian to uint
         private static uint ConvertBigEndianToUInt32(byte[] buffer, int offset)
         {
-            uint data = (uint)(buffer[offset + 3] | buffer[offset + 2] << 8 | buffer[offset + 1] << 16 | buffer[offset + 0] << 24);
-            return data;
+            return (uint)(buffer[offset + 3] | buffer[offset + 2] << 8 | buffer[offset + 1] << 16 | buffer[offset + 0] << 24);
         }
 
         // Table dictionary with an indexer that returns null for missing tags.

@@ -208,9 +208,7 @@ namespace Selvorix.Documents.Fonts
 		/// <remarks>Use this function when do sorting, highlighting, and etc.</remarks>
 		internal static GlyphRun GetGlyphRun(Glyphs glyphs)
 		{
-			GlyphRun glyphsRun = (GlyphRun)glyphs.GetValue(GlyphRunProperty);
-
-			return glyphsRun;
+			return (GlyphRun)glyphs.GetValue(GlyphRunProperty);
 		}
 
 		internal static void SetGlyphRun(Glyphs glyphs, GlyphRun glyphsRun)
@@ -225,9 +223,7 @@ namespace Selvorix.Documents.Fonts
 		/// <returns>Glyph typeface of specified glyphs.</returns>
 		internal static GlyphTypeface GetGlyphTypeface(Glyphs glyphs)
 		{
-			GlyphTypeface glyphTypeface = (GlyphTypeface)glyphs.GetValue(GlyphTypefaceProperty);
-
-			return glyphTypeface;
+			return (GlyphTypeface)glyphs.GetValue(GlyphTypefaceProperty);
 		}
 
 		internal static void SetGlyphTypeface(Glyphs glyphs, GlyphTypeface fontFace)

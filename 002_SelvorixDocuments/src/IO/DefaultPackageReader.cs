@@ -65,8 +65,7 @@ namespace Selvorix.Documents.IO
         public IPackagePartRequest CreatePartRequest(Uri partUri)
         {
             // Each request shares the same package stream.
-            var request = new DefaultPackagePartRequest(_zipPackage, partUri);
-            return request;
+            return new DefaultPackagePartRequest(_zipPackage, partUri);
         }
 
         /// <summary>
@@ -78,8 +77,7 @@ namespace Selvorix.Documents.IO
         public Uri ResolvePartUri(Uri partUri)
         {
             // No URI is ever resolved; callers always get null.
-            Uri resolvedPartUri = null;
-            return resolvedPartUri;
+            return null;
         }
 
         /// <summary>

@@ -59,8 +59,7 @@ namespace Selvorix.Documents.IO
         /// <returns>A new <see cref="IPackagePartRequest"/> for the specified package part.</returns>
         public IPackagePartRequest CreatePartRequest(Uri partUri)
         {
-            IPackagePartRequest packagePartRequest = new WebPackagePartRequest(this.ResolvePartUri(partUri));
-            return packagePartRequest;
+            return new WebPackagePartRequest(this.ResolvePartUri(partUri));
         }
 
         /// <summary>
@@ -78,9 +77,7 @@ namespace Selvorix.Documents.IO
             // The part is joined with a literal "/" rather than resolved by Uri rules, so the base's
             // own trailing "/" (as from CreateAbsoluteBaseUri) is dropped first, and a leading
             // slash on the part does not reset to the host root.
-            Uri relativePackageBaseUri = new Uri(string.Format(CultureInfo.InvariantCulture, "{0}/{1}", this.PackageBaseUri.ToString().TrimEnd('/'), partUri), UriKind.Absolute);
-
-            return relativePackageBaseUri;
+            return new Uri(string.Format(CultureInfo.InvariantCulture, "{0}/{1}", this.PackageBaseUri.ToString().TrimEnd('/'), partUri), UriKind.Absolute);
         }
 
         #region IDisposable Members
@@ -104,8 +101,7 @@ namespace Selvorix.Documents.IO
         {
             // The trailing slash makes the package path act as a directory, so later relative
             // resolution keeps its last segment instead of replacing it.
-            Uri uri = new Uri(HtmlPage.Document.DocumentUri, relativeUri + "/");
-            return uri;
+            return new Uri(HtmlPage.Document.DocumentUri, relativeUri + "/");
         }
     }
 }

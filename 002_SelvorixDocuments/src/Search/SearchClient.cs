@@ -38,8 +38,7 @@ namespace Selvorix.Documents.Search
             // SearchCompleted with it.
             BeginOperation(delegate
             {
-                AsyncCompletedEventArgs c = DoSearch(document, filter, textToSearch, startPosition, pageCount, direction, maxResults, searchProvider);
-                return c;
+                return DoSearch(document, filter, textToSearch, startPosition, pageCount, direction, maxResults, searchProvider);
             }, delegate(object op)
             {
                 AsyncCompletedEventArgs e = (AsyncCompletedEventArgs)op;
@@ -133,8 +132,7 @@ namespace Selvorix.Documents.Search
                 error = ex;
             }
 
-            var eventArgs = new AsyncCompletedEventArgs(error, cancelled, null);
-            return eventArgs;
+            return new AsyncCompletedEventArgs(error, cancelled, null);
         }
 
         /// <summary>
