@@ -102,18 +102,14 @@ namespace Selvorix.Documents.Annotations.Storage
 
 		public Annotation ReadAnnotation(XElement element)
 		{
-			// The result of Read is cast, so Read must return an Annotation or this throws
-			// InvalidCastException.
-			Annotation result = (Annotation)Read(element);
-			return result;
+			return Read(element);
 		}
 
 		public XElement WriteAnnotation(Annotation annotation)
 		{
 			// An annotation that is not a T fails the cast with InvalidCastException. A null
 			// passes the cast and is rejected by Write with ArgumentNullException.
-			XElement result = Write((T)annotation);
-			return result;
+			return Write((T)annotation);
 		}
 	}
 }
