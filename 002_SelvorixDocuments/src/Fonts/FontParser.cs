@@ -618,7 +618,7 @@ namespace Selvorix.Documents.Fonts
 			// Version 3 post tables end after their 32-byte header
 			if (post != null && post.Length >= 36)
 			{
-				font.Quality = (ushort)ConvertBigEndianToUInt16(post, 34);
+				font.Quality = ConvertBigEndianToUInt16(post, 34);
 			}
 		}
 

@@ -72,7 +72,7 @@ namespace Selvorix.Documents.Fonts
 		/// </remarks>
         public static GlyphRun CreateGlyphRun(Glyphs glyphs)
         {
-			return CreateGlyphRun(glyphs, (Stream)null, null);
+			return CreateGlyphRun(glyphs, null, null);
         }
 
 
@@ -213,7 +213,7 @@ namespace Selvorix.Documents.Fonts
 
 		internal static void SetGlyphRun(Glyphs glyphs, GlyphRun glyphsRun)
 		{
-			glyphs.SetValue(GlyphRunProperty, (object)glyphsRun);
+			glyphs.SetValue(GlyphRunProperty, glyphsRun);
 		}
 
 		/// <summary>
@@ -228,7 +228,7 @@ namespace Selvorix.Documents.Fonts
 
 		internal static void SetGlyphTypeface(Glyphs glyphs, GlyphTypeface fontFace)
 		{
-			glyphs.SetValue(GlyphTypefaceProperty, (object)fontFace);
+			glyphs.SetValue(GlyphTypefaceProperty, fontFace);
 		}
 
 		/// <summary>
@@ -283,7 +283,7 @@ namespace Selvorix.Documents.Fonts
 					{
 						foreach (CharacterToGlyphIndexMap map in glyphsRun.GlyphTypeface.CharacterToGlyphMaps)
 						{
-							index = (ushort)map[character.Value];
+							index = map[character.Value];
 							break;
 						}
 					}
