@@ -671,8 +671,7 @@ namespace Selvorix.Documents.Fonts
             }
 
             byte[] buffer = new byte[length];
-            int read;
-            if ((read = stream.Read(buffer, 0, length)) == length)
+            if (stream.Read(buffer, 0, length) == length)
             {
                 return buffer;
 			}
