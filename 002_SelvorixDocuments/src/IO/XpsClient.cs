@@ -455,14 +455,14 @@ namespace Selvorix.Documents.IO
             Uri partUri,
             LoadXpsDocumentSettings settings)
         {
-            FixedDocumentSequence fd = new FixedDocumentSequence(owner, partUri);
+            FixedDocumentSequence sequence = new FixedDocumentSequence(owner, partUri);
 
             // Parse part-level relationships.
-            fd.Relationships = LoadRelationships(owner.PackageReader, partUri, false);
+            sequence.Relationships = LoadRelationships(owner.PackageReader, partUri, false);
 
-            if (fd.Relationships != null)
+            if (sequence.Relationships != null)
             {
-                foreach (PackageRelationship relationship in fd.Relationships)
+                foreach (PackageRelationship relationship in sequence.Relationships)
                 {
                     if (relationship.RelationshipType == "http://schemas.microsoft.com/xps/2005/06/annotations")
                     {
@@ -480,7 +480,7 @@ namespace Selvorix.Documents.IO
                     else if (relationship.RelationshipType == "http://schemas.microsoft.com/xps/2005/06/printticket")
                     {
                         // Parse 'PrintTicket' part.
-                        fd.PrintTicket = LoadPrintTicket(owner.PackageReader, relationship.TargetUri);
+                        sequence.PrintTicket = LoadPrintTicket(owner.PackageReader, relationship.TargetUri);
                     }
                     else
                     {
@@ -490,7 +490,7 @@ namespace Selvorix.Documents.IO
                                 Resources.SkippedFixedDocumentSequenceRelation,
                                 relationship.RelationshipType),
                             WarningLevel.Information,
-                            fd,
+                            sequence,
                             settings);
                     }
                 }
@@ -529,10 +529,10 @@ namespace Selvorix.Documents.IO
                     fixedDocuments.Add(fixedDocument);
                 }
 
-                fd.FixedDocuments = fixedDocuments.ToArray();
+                sequence.FixedDocuments = fixedDocuments.ToArray();
             }
 
-            return fd;
+            return sequence;
         }
 
         private FixedDocument LoadFixedDocument(XpsDocument owner, Uri docUri, int docNumber, int pageOffset, LoadXpsDocumentSettings settings)
