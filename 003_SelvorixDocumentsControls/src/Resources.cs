@@ -102,9 +102,9 @@ namespace Selvorix.Documents.Controls {
         /// <summary>
         /// Message for a null link address.
         /// </summary>
-        internal static string Kn1hItYW5ubtVqn9FJ_ParameterUriMustNotBeNull {
+        internal static string ParameterUriMustNotBeNull {
             get {
-                return ResourceManager.GetString("Kn1hItYW5ubtVqn9FJ_ParameterUriMustNotBeNull", resourceCulture);
+                return ResourceManager.GetString("ParameterUriMustNotBeNull", resourceCulture);
             }
         }
         

@@ -26,7 +26,7 @@ namespace Selvorix.Documents.Navigation
         public static void Navigate(Uri uri, string targetName)
         {
             if (uri == null)
-                throw new ArgumentNullException(Selvorix.Documents.Controls.Resources.Kn1hItYW5ubtVqn9FJ_ParameterUriMustNotBeNull);
+                throw new ArgumentNullException(Selvorix.Documents.Controls.Resources.ParameterUriMustNotBeNull);
 
             // The button is never added to the visual tree; OnClick alone carries out the
             // navigation to NavigateUri in TargetName.
