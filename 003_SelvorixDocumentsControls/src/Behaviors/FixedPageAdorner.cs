@@ -19,7 +19,6 @@ namespace Selvorix.Documents.Controls.Behaviors {
     /// rendering.
     /// </summary>
     public class FixedPageAdorner : Behavior<FixedPageViewer> {
-        // Fields
         private static DependencyProperty IsAdornerProperty = DependencyProperty.RegisterAttached("IsAdorner", typeof(bool), typeof(FixedPageAdorner), null);
         /// <summary>
         /// Identifies the <see cref="Annotations"/> definition dependency property.
@@ -34,12 +33,11 @@ namespace Selvorix.Documents.Controls.Behaviors {
             DependencyProperty.Register("Selection", typeof(TextSelection),
                 typeof(FixedPageAdorner), new PropertyMetadata(Selection_Changed));
         private Canvas _annotationCanvas;
-        private Canvas _annotationCanvas2;
+        private Canvas _annotationGlyphCanvas;
         private Path _selectionPath;
         private Canvas _selectionGlyphCanvas;
-        private Canvas _selectionGlyphCanvas2;
+        private Canvas _annotationAdornerCanvas;
 
-        // Methods
         /// <summary>
         /// Called after the behavior is attached to the <see cref="P:System.Windows.Interactivity.Behavior`1.AssociatedObject"/>.
         /// </summary>
@@ -76,9 +74,9 @@ namespace Selvorix.Documents.Controls.Behaviors {
                 this._annotationCanvas.Children.Clear();
                 this._annotationCanvas = null;
             }
-            if (this._annotationCanvas2 != null) {
-                this._annotationCanvas2.Children.Clear();
-                this._annotationCanvas2 = null;
+            if (this._annotationGlyphCanvas != null) {
+                this._annotationGlyphCanvas.Children.Clear();
+                this._annotationGlyphCanvas = null;
             }
             if (this._selectionPath != null) {
                 this._selectionPath.Clip = null;
@@ -88,9 +86,9 @@ namespace Selvorix.Documents.Controls.Behaviors {
                 this._selectionGlyphCanvas.Children.Clear();
                 this._selectionGlyphCanvas = null;
             }
-            if (this._selectionGlyphCanvas2 != null) {
-                this._selectionGlyphCanvas2.Children.Clear();
-                this._selectionGlyphCanvas2 = null;
+            if (this._annotationAdornerCanvas != null) {
+                this._annotationAdornerCanvas.Children.Clear();
+                this._annotationAdornerCanvas = null;
             }
         }
 
@@ -265,20 +263,20 @@ namespace Selvorix.Documents.Controls.Behaviors {
             SetIsAdorner(adorner, true);
 
             this._annotationCanvas = new Canvas();
-            this._annotationCanvas2 = new Canvas();
+            this._annotationGlyphCanvas = new Canvas();
             this._selectionPath = new Path();
             UpdateSelectionPathColor();
             this._selectionGlyphCanvas = new Canvas();
             UpdateSelectionGlyphColor();
-            this._selectionGlyphCanvas2 = new Canvas();
+            this._annotationAdornerCanvas = new Canvas();
 
             // Insertion order is the z-order, so the selection draws over annotations and its
             // glyph copy over its fill.
             adorner.Children.Add(_annotationCanvas);
-            adorner.Children.Add(_annotationCanvas2);
+            adorner.Children.Add(_annotationGlyphCanvas);
             adorner.Children.Add(_selectionPath);
             adorner.Children.Add(_selectionGlyphCanvas);
-            adorner.Children.Add(_selectionGlyphCanvas2);
+            adorner.Children.Add(_annotationAdornerCanvas);
 
             fixedPage.Children.Add(adorner);
 
@@ -336,10 +334,10 @@ namespace Selvorix.Documents.Controls.Behaviors {
             // Each annotation draws again from scratch, so both canvases start empty on every
             // update.
             this._annotationCanvas.Children.Clear();
-            this._selectionGlyphCanvas2.Children.Clear();
+            this._annotationAdornerCanvas.Children.Clear();
             // The clip starts empty, so the second annotation canvas shows nothing until shapes
             // join this group, which goes to the render context below.
-            this._annotationCanvas2.Clip = annotationClipGeometry;
+            this._annotationGlyphCanvas.Clip = annotationClipGeometry;
 
             if (Annotations == null) {
                 return;
@@ -347,7 +345,7 @@ namespace Selvorix.Documents.Controls.Behaviors {
 
             var fixedPage = AssociatedObject.FixedPage;
 
-            var e = new AnnotationRenderContext(fixedPage, this._annotationCanvas, this._selectionGlyphCanvas2, annotationClipGeometry, Annotations);
+            var context = new AnnotationRenderContext(fixedPage, this._annotationCanvas, this._annotationAdornerCanvas, annotationClipGeometry, Annotations);
 
             foreach (var annotation in Annotations) {
                 // Only annotations touching this page are rendered, and the glyph copy is made on
@@ -355,11 +353,11 @@ namespace Selvorix.Documents.Controls.Behaviors {
                 if (!annotation.ContainsPage(fixedPage.PageNumber))
                     continue;
 
-                if (this._annotationCanvas2.Children.Count == 0) {
-                    this._annotationCanvas2.Children.Add(GlyphCanvas());
+                if (this._annotationGlyphCanvas.Children.Count == 0) {
+                    this._annotationGlyphCanvas.Children.Add(GlyphCanvas());
                 }
 
-                annotation.RenderAnnotation(e);
+                annotation.RenderAnnotation(context);
             }
         }
 
@@ -385,7 +383,7 @@ namespace Selvorix.Documents.Controls.Behaviors {
 
                 var canvas = element as Canvas;
                 if (canvas != null) {
-                    targetPanel.Children.Add(CacheCanvas(canvas));
+                    targetPanel.Children.Add(CloneCanvas(canvas));
                 }
             }
         }
@@ -414,7 +412,7 @@ namespace Selvorix.Documents.Controls.Behaviors {
         /// Nesting is kept so the opacity, mask and transform of each level compose as they do on
         /// the page.
         /// </summary>
-        private Canvas CacheCanvas(Canvas sourceCanvas) {
+        private Canvas CloneCanvas(Canvas sourceCanvas) {
             var targetCanvas = new Canvas {
                 Opacity = sourceCanvas.Opacity,
                 OpacityMask = sourceCanvas.OpacityMask,
