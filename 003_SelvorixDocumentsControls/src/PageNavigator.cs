@@ -58,7 +58,7 @@ namespace Selvorix.Documents.Controls
             // A value of 0 means "unknown".
             this.PageIndex = p > 0 ? 0 : -1;
 
-            SyncronizePageInfo();
+            SynchronizePageInfo();
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Selvorix.Documents.Controls
             // Keep PageIndex in the range [0, this.PageCount - 1].
             this.PageIndex = Math.Max(this.PageCount > 0 ? 0 : -1, Math.Min(p, PageCount - 1));
 
-            SyncronizePageInfo();
+            SynchronizePageInfo();
             RaisePageIndexChanged();
         }
 
@@ -86,7 +86,7 @@ namespace Selvorix.Documents.Controls
         /// only past the first page. Next is enabled only before the last page, so both are
         /// disabled when PageCount is 0.
         /// </summary>
-        private void SyncronizePageInfo()
+        private void SynchronizePageInfo()
         {
             // Update PageIndex.
             if (this._PageIndex != null)
@@ -155,8 +155,8 @@ namespace Selvorix.Documents.Controls
             if (this._NextPage != null)
                 this._NextPage.Click += this.NextPage_Click;
 
-            // Syncronize.
-            SyncronizePageInfo();
+            // Synchronize.
+            SynchronizePageInfo();
         }
 
         private void PageIndex_KeyDown(object sender, KeyEventArgs e)

@@ -175,7 +175,7 @@ namespace Selvorix.Documents.Controls.Behaviors
 
         private void CheckTimerTicks(object sender, EventArgs e)
         {
-            PerformVirualizingCheck();
+            PerformVirtualizingCheck();
         }
 
         private void TriggerCheck()
@@ -185,7 +185,7 @@ namespace Selvorix.Documents.Controls.Behaviors
             this.checkTimer.Start();
         }
 
-        private void PerformVirualizingCheck()
+        private void PerformVirtualizingCheck()
         {
             // Stopped so that one check runs per burst of layout updates rather than every 50 ms.
             this.checkTimer.Stop();
