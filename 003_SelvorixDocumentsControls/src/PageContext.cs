@@ -10,8 +10,8 @@ namespace Selvorix.Documents.Controls
     public class PageContext : PageContextBase
     {
         private bool isInUse;
-        private Size designedPageContainerSize;
-        private double? designedPageScale;
+        private Size desiredPageContainerSize;
+        private double? desiredPageScale;
         private ITextContainer textContainer;
 
         internal PageContext(DocumentDataSource owner, PageContent pageContent)
@@ -90,15 +90,15 @@ namespace Selvorix.Documents.Controls
         {
             get
             {
-                var desiredSize = this.designedPageContainerSize;
+                var desiredSize = this.desiredPageContainerSize;
                 return desiredSize;
             }
 
             set
             {
-                if (this.designedPageContainerSize != value)
+                if (this.desiredPageContainerSize != value)
                 {
-                    this.designedPageContainerSize = value;
+                    this.desiredPageContainerSize = value;
                     OnPropertyChanged("DesiredPageContainerSize");
                 }
             }
@@ -112,16 +112,16 @@ namespace Selvorix.Documents.Controls
         {
             get
             {
-                var scale = this.designedPageScale;
+                var scale = this.desiredPageScale;
                 return scale;
             }
 
             set
             {
-                var oldScale = this.designedPageScale;
+                var oldScale = this.desiredPageScale;
                 if (oldScale != value)
                 {
-                    this.designedPageScale = value;
+                    this.desiredPageScale = value;
                     OnPropertyChanged("DesiredPageScale");
                 }
             }
