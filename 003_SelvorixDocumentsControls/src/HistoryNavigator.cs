@@ -28,9 +28,9 @@ namespace Selvorix.Documents.Controls
             this.DefaultStyleKey = typeof(HistoryNavigator);
         }
 
-        private static void OnHistoryPropertyChanged(DependencyObject e, DependencyPropertyChangedEventArgs p)
+        private static void OnHistoryPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            ((HistoryNavigator)e).OnHistoryPropertyChanged((NavigationHistory)p.OldValue, (NavigationHistory)p.NewValue);
+            ((HistoryNavigator)d).OnHistoryPropertyChanged((NavigationHistory)e.OldValue, (NavigationHistory)e.NewValue);
         }
 
         /// <summary>

@@ -37,26 +37,26 @@ namespace Selvorix.Documents.Controls
             DefaultStyleKey = typeof(PageNavigator);
         }
 
-        private static void OnPageCountChanged(DependencyObject e, DependencyPropertyChangedEventArgs p)
+        private static void OnPageCountChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            ((PageNavigator)e).OnPageCountChanged((int)p.OldValue, (int)p.NewValue);
+            ((PageNavigator)d).OnPageCountChanged((int)e.OldValue, (int)e.NewValue);
         }
 
-        private static void OnPageIndexChanged(DependencyObject e, DependencyPropertyChangedEventArgs p)
+        private static void OnPageIndexChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            ((PageNavigator)e).OnPageIndexChanged((int)p.OldValue, (int)p.NewValue);
+            ((PageNavigator)d).OnPageIndexChanged((int)e.OldValue, (int)e.NewValue);
         }
 
         /// <summary>
         /// The PageCount value is already stored when this throws, so a negative count stays set.
         /// </summary>
-        private void OnPageCountChanged(int e, int p)
+        private void OnPageCountChanged(int oldValue, int newValue)
         {
-            if (p < 0)
+            if (newValue < 0)
                 throw new ArgumentOutOfRangeException("value");
 
             // A value of 0 means "unknown".
-            this.PageIndex = p > 0 ? 0 : -1;
+            this.PageIndex = newValue > 0 ? 0 : -1;
 
             SynchronizePageInfo();
         }
@@ -66,10 +66,10 @@ namespace Selvorix.Documents.Controls
         /// index 8, which is set back to 4. With PageCount 0 the lower bound is -1, so any value
         /// ends as -1.
         /// </summary>
-        private void OnPageIndexChanged(int e, int p)
+        private void OnPageIndexChanged(int oldValue, int newValue)
         {
             // Keep PageIndex in the range [0, this.PageCount - 1].
-            this.PageIndex = Math.Max(this.PageCount > 0 ? 0 : -1, Math.Min(p, PageCount - 1));
+            this.PageIndex = Math.Max(this.PageCount > 0 ? 0 : -1, Math.Min(newValue, PageCount - 1));
 
             SynchronizePageInfo();
             RaisePageIndexChanged();

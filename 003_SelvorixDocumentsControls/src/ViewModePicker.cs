@@ -40,17 +40,17 @@ namespace Selvorix.Documents.Controls
 
         private Selector _Selector;
 
-        private static void OnSelectedViewModeChanged(DependencyObject e, DependencyPropertyChangedEventArgs p)
+        private static void OnSelectedViewModeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            ((ViewModePicker)e).OnViewModeChanged((ViewMode)p.OldValue, (ViewMode)p.NewValue);
+            ((ViewModePicker)d).OnViewModeChanged((ViewMode)e.OldValue, (ViewMode)e.NewValue);
         }
 
-        private static void OnViewModesChanged(DependencyObject e, DependencyPropertyChangedEventArgs p)
+        private static void OnViewModesChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            ((ViewModePicker)e).OnViewModesChanged((ViewModeCollection)p.OldValue, (ViewModeCollection)p.NewValue);
+            ((ViewModePicker)d).OnViewModesChanged((ViewModeCollection)e.OldValue, (ViewModeCollection)e.NewValue);
         }
 
-        private void OnViewModeChanged(ViewMode e, ViewMode p)
+        private void OnViewModeChanged(ViewMode oldValue, ViewMode newValue)
         {
             SelectedViewModeChanged();
         }
@@ -59,25 +59,25 @@ namespace Selvorix.Documents.Controls
         /// Replacing the whole collection always resets the selection, so an earlier choice is
         /// dropped even if the new collection holds the same mode.
         /// </summary>
-        private void OnViewModesChanged(ViewModeCollection e, ViewModeCollection p)
+        private void OnViewModesChanged(ViewModeCollection oldValue, ViewModeCollection newValue)
         {
             // Update the Selector.
             if (this._Selector != null)
                 this._Selector.ItemsSource = ViewModes;
 
             // Re-evaluate the selected view mode.
-            if (p == null)
+            if (newValue == null)
             {
                 SelectedViewMode = null;
             }
             else
             {
                 // Try to find the default view mode.
-                var viewMode = p.FirstOrDefault(m => m.IsDefault);
+                var viewMode = newValue.FirstOrDefault(m => m.IsDefault);
 
                 // With no mode flagged IsDefault, the first mode in collection order is used.
                 if (viewMode == null)
-                    viewMode = p.FirstOrDefault();
+                    viewMode = newValue.FirstOrDefault();
 
                 SelectedViewMode = viewMode;
             }

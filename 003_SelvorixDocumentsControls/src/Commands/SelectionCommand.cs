@@ -63,9 +63,9 @@ namespace Selvorix.Documents.Controls.Commands
             return ability;
         }
 
-        private static void OnSelectionPropertyChanged(DependencyObject e, DependencyPropertyChangedEventArgs p)
+        private static void OnSelectionPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            ((SelectionCommand)e).OnSelectionPropertyChanged((TextSelection)p.OldValue, (TextSelection)p.NewValue);
+            ((SelectionCommand)d).OnSelectionPropertyChanged((TextSelection)e.OldValue, (TextSelection)e.NewValue);
         }
 
         /// <summary>
