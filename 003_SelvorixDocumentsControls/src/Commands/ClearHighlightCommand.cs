@@ -16,8 +16,7 @@ namespace Selvorix.Documents.Controls.Commands
         {
             get
             {
-                var selectionRequired = true;
-                return selectionRequired;
+                return true;
             }
         }
 

@@ -19,8 +19,7 @@ namespace Selvorix.Documents.Controls.Commands
         {
             get
             {
-                var selectionRequired = true;
-                return selectionRequired;
+                return true;
             }
         }
 

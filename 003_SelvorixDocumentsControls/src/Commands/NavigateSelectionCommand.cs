@@ -35,8 +35,7 @@ namespace Selvorix.Documents.Controls.Commands
             // ArgumentNullException on a null format when the command executes.
             get
             {
-                var linkFormat = (string)this.GetValue(LinkFormatProperty);
-                return linkFormat;
+                return (string)this.GetValue(LinkFormatProperty);
             }
 
             set
@@ -54,8 +53,7 @@ namespace Selvorix.Documents.Controls.Commands
             // Defaults to "_blank" through the registered metadata.
             get
             {
-                var targetName = (string)this.GetValue(TargetNameProperty);
-                return targetName;
+                return (string)this.GetValue(TargetNameProperty);
             }
 
             set
@@ -74,8 +72,7 @@ namespace Selvorix.Documents.Controls.Commands
             {
                 // The selected text is inserted into the link, so an empty selection disables the
                 // command.
-                var selectionRequired = true;
-                return selectionRequired;
+                return true;
             }
         }
 

@@ -17,8 +17,7 @@ namespace Selvorix.Documents.Controls.Commands
             {
                 // False: this command works on an empty selection and needs only a non-null,
                 // enabled Selection.
-                var selectedRequired = false;
-                return selectedRequired;
+                return false;
             }
         }
 

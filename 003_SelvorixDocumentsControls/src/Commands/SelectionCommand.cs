@@ -59,8 +59,7 @@ namespace Selvorix.Documents.Controls.Commands
             // Executable only with a non-null, enabled selection. When RequiresSelectedText is
             // true the selection must also be non-empty, so the check reduces to Selection != null
             // && IsEnabled && (!RequiresSelectedText || !IsEmpty).
-            var ability = this.Selection != null && this.Selection.IsEnabled && ((this.RequiresSelectedText && !this.Selection.IsEmpty) || !this.RequiresSelectedText);
-            return ability;
+            return this.Selection != null && this.Selection.IsEnabled && ((this.RequiresSelectedText && !this.Selection.IsEmpty) || !this.RequiresSelectedText);
         }
 
         private static void OnSelectionPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

@@ -15,8 +15,7 @@ namespace Selvorix.Documents.Controls.Commands
             {
                 // Unselecting only makes sense with something selected, so an empty selection
                 // disables this command.
-                var selectionRequired = true;
-                return selectionRequired;
+                return true;
             }
         }
 
