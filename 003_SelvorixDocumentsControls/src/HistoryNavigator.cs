@@ -150,8 +150,7 @@ namespace Selvorix.Documents.Controls
         {
             get
             {
-                var navigationHistory = (NavigationHistory)this.GetValue(HistoryProperty);
-                return navigationHistory;
+                return (NavigationHistory)this.GetValue(HistoryProperty);
             }
 
             set

@@ -28,8 +28,7 @@ namespace Selvorix.Documents.Controls
             get
             {
                 // This context always owns and loads its own fixed page.
-                var isOwner = true;
-                return isOwner;
+                return true;
             }
         }
 
@@ -41,8 +40,7 @@ namespace Selvorix.Documents.Controls
         {
             get
             {
-                var inUse = this.isInUse;
-                return inUse;
+                return this.isInUse;
             }
 
             set
@@ -90,8 +88,7 @@ namespace Selvorix.Documents.Controls
         {
             get
             {
-                var desiredSize = this.desiredPageContainerSize;
-                return desiredSize;
+                return this.desiredPageContainerSize;
             }
 
             set
@@ -112,14 +109,12 @@ namespace Selvorix.Documents.Controls
         {
             get
             {
-                var scale = this.desiredPageScale;
-                return scale;
+                return this.desiredPageScale;
             }
 
             set
             {
-                var oldScale = this.desiredPageScale;
-                if (oldScale != value)
+                if (this.desiredPageScale != value)
                 {
                     this.desiredPageScale = value;
                     OnPropertyChanged("DesiredPageScale");
@@ -135,8 +130,7 @@ namespace Selvorix.Documents.Controls
         {
             get
             {
-                var container = this.textContainer;
-                return container;
+                return this.textContainer;
             }
 
             set

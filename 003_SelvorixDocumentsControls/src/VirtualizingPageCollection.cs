@@ -77,9 +77,7 @@ namespace Selvorix.Documents.Controls
         /// <returns>The page item.</returns>
         protected virtual PageContextBase CreatePageItem(DocumentDataSource owner, PageContent pageContent)
         {
-            var item = new PageContext(owner, pageContent);
-
-            return item;
+            return new PageContext(owner, pageContent);
         }
 
         /// <summary>
@@ -90,8 +88,7 @@ namespace Selvorix.Documents.Controls
         {
             get
             {
-                var xpsDocument = this.document;
-                return xpsDocument;
+                return this.document;
             }
 
             internal set
@@ -143,8 +140,7 @@ namespace Selvorix.Documents.Controls
         {
             // Enumerates the live list. A rebuild during enumeration makes the List enumerator
             // throw InvalidOperationException.
-            var enumerator = this.pages.GetEnumerator();
-            return enumerator;
+            return this.pages.GetEnumerator();
         }
 
         /// <summary>
@@ -155,8 +151,7 @@ namespace Selvorix.Documents.Controls
         /// </returns>
         IEnumerator IEnumerable.GetEnumerator()
         {
-            var enumerator = this.pages.GetEnumerator();
-            return enumerator;
+            return this.pages.GetEnumerator();
         }
     }
 }

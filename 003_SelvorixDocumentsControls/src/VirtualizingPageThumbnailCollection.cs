@@ -27,8 +27,7 @@ namespace Selvorix.Documents.Controls
         {
             get
             {
-                var maxSize = this.maxThumbnailSize;
-                return maxSize;
+                return this.maxThumbnailSize;
             }
 
             private set
@@ -47,8 +46,7 @@ namespace Selvorix.Documents.Controls
         {
             // Only the item type differs from the base collection. Each visible page becomes a
             // PageThumbnailContext bounded by maxThumbnailSize.
-            var item = new PageThumbnailContext(owner, pageContent, maxThumbnailSize);
-            return item;
+            return new PageThumbnailContext(owner, pageContent, maxThumbnailSize);
         }
     }
 }

@@ -85,8 +85,7 @@ namespace Selvorix.Documents.Controls.Behaviors
         {
             get
             {
-                var pageNumber = this.visiblePageNumber;
-                return pageNumber;
+                return this.visiblePageNumber;
             }
 
             // Set only by the visibility check. Change notification fires only when the number
@@ -214,10 +213,9 @@ namespace Selvorix.Documents.Controls.Behaviors
                     continue;
                 }
 
-                var isVirtualizing = this.virtualizing;
                 // Without virtualization every realized page stays in use. The area test is
                 // skipped as well, so VisiblePageNumber stays 0.
-                if (isVirtualizing == false)
+                if (!this.virtualizing)
                 {
                     pageItem.IsInUse = true;
                     continue;
