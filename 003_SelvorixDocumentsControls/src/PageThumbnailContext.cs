@@ -83,9 +83,9 @@ namespace Selvorix.Documents.Controls
 
                 // Forwards use changes to the owner only until the first thumbnail is made. After
                 // that the context no longer asks for the page.
-                if (isThumbnailPending == true)
+                if (isThumbnailPending)
                 {
-                    if (value == true)
+                    if (value)
                         Owner.AddPageContext(this);
                     else
                         Owner.RemovePageContext(this);

@@ -73,7 +73,7 @@ namespace Selvorix.Documents.Controls.Commands {
 
             // ShowDialog returns a nullable bool; both false and null mean no file was chosen, and
             // the command then does nothing.
-            if (dialog.ShowDialog() == true == false) return;
+            if (dialog.ShowDialog() != true) return;
 
             // Opening the file is outside the try, so errors here propagate to the caller instead
             // of reaching OnCreatePackageReaderFailed.
