@@ -123,9 +123,9 @@ namespace Selvorix.Documents.Controls {
                         request = request.GetNext();
                     }
                     OnFixedPageLoad(e.PageContent.PageNumber);
-                } catch(Exception xx) {
+                } catch(Exception ex) {
                     // Failed to render fixed page
-                    errorOccurred = xx;
+                    errorOccurred = ex;
                 }
             }
             // If rendering throws partway, request still points at the failing node, so only it
@@ -206,9 +206,9 @@ namespace Selvorix.Documents.Controls {
             if(_LoadingPageContext == null && _PageContextQueue.Count > 0) {
                 _LoadingPageContext = _PageContextQueue[0];
                 _PageContextQueue.RemoveAt(0);
-                var pageContext = _LoadingPageContext.GetContext().PageContent;
+                var pageContent = _LoadingPageContext.GetContext().PageContent;
                 // A null LoadPageSettings falls back to default settings.
-                _client.LoadFixedPageAsync(pageContext, this.LoadPageSettings ?? new LoadFixedPageSettings());
+                _client.LoadFixedPageAsync(pageContent, this.LoadPageSettings ?? new LoadFixedPageSettings());
             }
         }
 
@@ -273,7 +273,7 @@ namespace Selvorix.Documents.Controls {
             var item = GetLoadQueueItem(pageContext.PageContent);
             // Other contexts still waiting on the same page keep the node alive. Only a request
             // with no remaining waiters is dropped or cancelled.
-            if(item != null && OnPageContextLoadCanceledFind(pageContext, item)) {
+            if(item != null && RemoveFromLoadChain(pageContext, item)) {
                 if(item == _LoadingPageContext) {
                     // No need to change the _LoadingPageContext. It will be handled once the load fixed pages
                     // completes (it'll be aborted due to XpsClient.CancelAsync())
@@ -291,7 +291,7 @@ namespace Selvorix.Documents.Controls {
         /// unlinked from the node before it. Returns true only when the head still holds
         /// pageContext afterwards, meaning it was the only context waiting on that page.
         /// </summary>
-        bool OnPageContextLoadCanceledFind(PageContextBase pageContext, PageNode item) {
+        bool RemoveFromLoadChain(PageContextBase pageContext, PageNode item) {
             var firstItem = item;
             PageNode previousItem = null;
             while(item != null) {
