@@ -167,15 +167,15 @@ namespace Selvorix.Documents.Controls
             }
             // Pages are matched by their own page number, not by position, so page numbers need
             // not be consecutive. An unknown number is undone by writing the old value back.
-            var pageIndex = _pages.Select((page, index) => new { Index = index, Page = page })
+            var indexedPage = _pages.Select((page, index) => new { Index = index, Page = page })
                                   .Where(target => target.Page.PageContent.PageNumber == newValue)
                                   .FirstOrDefault();
-            if (pageIndex == null)
+            if (indexedPage == null)
             {
                 PageNumber = oldValue;
                 return;
             }
-            PageIndex = pageIndex.Index;
+            PageIndex = indexedPage.Index;
             // Set while the page virtualizer reports the page scrolled into view. That keeps
             // scrolling from jumping back to the page top or adding history entries.
             if (_ignorePageNumberChange)

@@ -325,10 +325,10 @@ namespace Selvorix.Documents.Controls
     /// </summary>
     double DetermineActualScale(Size availableSize, Size fixedPageSize)
     {
-      var previousZoom = this.Scale;
-      if (previousZoom != null)
+      var requestedScale = this.Scale;
+      if (requestedScale != null)
       {
-        return (double)previousZoom;
+        return (double)requestedScale;
       }
       else
       {
