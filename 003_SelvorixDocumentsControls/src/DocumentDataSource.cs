@@ -421,7 +421,7 @@ namespace Selvorix.Documents.Controls {
         }
 
         /// <summary>
-        /// Specifies the max size of the page thumbnail used by <see cref="PageThumbnailCollection"/>.
+        /// Specifies the max size of the page thumbnail used by <see cref="VirtualizingPageThumbnailCollection"/>.
         /// 
         /// This is a dependency property.
         /// </summary>
@@ -448,7 +448,7 @@ namespace Selvorix.Documents.Controls {
 
         VirtualizingPageThumbnailCollection _PageThumbnailCollection;
         /// <summary>
-        /// Gets the default <see cref="PageThumbnailCollection"/>.
+        /// Gets the default <see cref="VirtualizingPageThumbnailCollection"/>.
         /// </summary>
         public VirtualizingPageThumbnailCollection DefaultThumbnailCollection {
             // Created on first access with the DefaultThumbnailMaxSize in effect then (96 by 96

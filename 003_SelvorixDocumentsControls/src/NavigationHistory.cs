@@ -13,7 +13,7 @@ namespace Selvorix.Documents.Controls
     /// </summary>
     /// <remarks>
     /// The <see cref="NavigationHistory" /> class is used 
-    /// in the <see cref="PdfViewer" />.
+    /// in the <see cref="DocumentViewer" />.
     /// </remarks>
     public class NavigationHistory : NotifyPropertyChanged
     {
