@@ -8,9 +8,9 @@ namespace Selvorix.XPSViewer
     /// <summary>
     /// Makes the attached button toggle between the thumbnail panel and RectViewer.
     /// </summary>
-    public class ThumbsiewVBehavior : Behavior<Button>
+    public class ThumbsViewBehavior : Behavior<Button>
     {
-        public ThumbsiewVBehavior()
+        public ThumbsViewBehavior()
         {
             isShowThumbs = false;
         }
