@@ -11,7 +11,7 @@ namespace Selvorix.XPSViewer
 
         static ThumbsBehavior()
         {
-            ThumbsBorderPropertry = DependencyProperty.Register("ThumbsBorder", typeof(Border), typeof(ThumbsBehavior), null);
+            ThumbsBorderProperty = DependencyProperty.Register("ThumbsBorder", typeof(Border), typeof(ThumbsBehavior), null);
         }
 
         #endregion
@@ -49,16 +49,16 @@ namespace Selvorix.XPSViewer
             this.AssociatedObject.Click -= new RoutedEventHandler(AssociatedObject_Click);
         }
 
-        public static readonly DependencyProperty ThumbsBorderPropertry;
+        public static readonly DependencyProperty ThumbsBorderProperty;
         public Border ThumbsBorder
         {
             get
             {
-                return (Border)base.GetValue(ThumbsBorderPropertry);
+                return (Border)base.GetValue(ThumbsBorderProperty);
             }
             set
             {
-                base.SetValue(ThumbsBorderPropertry, value);
+                base.SetValue(ThumbsBorderProperty, value);
             }
         }
     }
