@@ -32,11 +32,11 @@ namespace Selvorix.XPSViewer
             try
             {
                 var set = XPSConvertSettings.LoadFromString(settings);
-                var xml = Appearance.LoadFromString(app);
+                var appearance = Appearance.LoadFromString(app);
                 // The settings and appearance are stored before the skin is applied, so they stay
                 // replaced even if the cast below fails.
                 App.settings = set;
-                App.app = xml;
+                App.app = appearance;
 
                 switch (App.settings.ViewMode)
                 {     
@@ -72,9 +72,9 @@ namespace Selvorix.XPSViewer
             try
             {
                 var set = XPSConvertSettings.LoadFromString(settings);
-                var xml = Appearance.LoadFromString(app);
+                var appearance = Appearance.LoadFromString(app);
                 App.settings = set;
-                App.app = xml;
+                App.app = appearance;
 
                 // An unlisted mode leaves LayoutRoot empty.
                 MainPage.Instance.LayoutRoot.Children.Clear();
