@@ -159,9 +159,7 @@ namespace Selvorix.XPSViewer
         public static string ColorToHex(Color color)
         {
             // Color.ToString gives the "#AARRGGBB" form.
-            string hexString = string.Format("{0}", color.ToString());
-
-            return hexString;
+            return color.ToString();
         }
 
             #endregion

@@ -171,8 +171,7 @@ namespace Selvorix.XPSViewer
         {
             get
             {
-                TextSelection result = null;
-                return result;
+                return null;
             }
         }
 

@@ -13,7 +13,7 @@ namespace Selvorix.XPSViewer
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             int? index = value as int?;
-            return index.HasValue && targetType == typeof(int) ? (int?)(index + 1) : 0;
+            return index.HasValue && targetType == typeof(int) ? index + 1 : 0;
         }
         /// <summary>
         /// The reverse mapping: page 1 gives 0. Any other input gives -1.
@@ -21,7 +21,7 @@ namespace Selvorix.XPSViewer
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             int? page = value as int?;
-            return page.HasValue && targetType == typeof(int) ? (int?)(page - 1) : -1;
+            return page.HasValue && targetType == typeof(int) ? page - 1 : -1;
         }
     }
 
