@@ -241,8 +241,7 @@ namespace Selvorix.XPSViewer.Viewer {
         /// </summary>
         internal void SaveToFile(string path) {
             XmlSerializer serializer = new XmlSerializer(typeof(XPSConvertSettings));
-            StreamWriter writer;
-            writer = new StreamWriter(path);
+            StreamWriter writer = new StreamWriter(path);
             serializer.Serialize(writer, this);
             writer.Close();
         }
@@ -259,8 +258,7 @@ namespace Selvorix.XPSViewer.Viewer {
             StringWriter writer = new StringWriter(builder);
             serializer.Serialize(writer, this);
             writer.Close();
-            string result = builder.ToString();
-            return result;
+            return builder.ToString();
         }
 
         #endregion
