@@ -155,8 +155,8 @@ namespace Selvorix.Office2Silverlight.Demo
         private NumericUpDown numThemeControlsFontSize;
         private CheckBox chkGenerateThumb;
         private Label label44;
-        private ComboBox cbThemeToolboarVerAlignment;
-        private ComboBox cbThemeToolboarHorAlignment;
+        private ComboBox cbThemeToolbarVerAlignment;
+        private ComboBox cbThemeToolbarHorAlignment;
         private NumericUpDown numThemeToolbarHeight;
         private Label label42;
         private NumericUpDown numThemeToolbarWidth;
@@ -325,8 +325,8 @@ namespace Selvorix.Office2Silverlight.Demo
             this.numThemeToolbarIndentBottom = new System.Windows.Forms.NumericUpDown();
             this.label40 = new System.Windows.Forms.Label();
             this.label44 = new System.Windows.Forms.Label();
-            this.cbThemeToolboarVerAlignment = new System.Windows.Forms.ComboBox();
-            this.cbThemeToolboarHorAlignment = new System.Windows.Forms.ComboBox();
+            this.cbThemeToolbarVerAlignment = new System.Windows.Forms.ComboBox();
+            this.cbThemeToolbarHorAlignment = new System.Windows.Forms.ComboBox();
             this.numThemeToolbarHeight = new System.Windows.Forms.NumericUpDown();
             this.label42 = new System.Windows.Forms.Label();
             this.numThemeToolbarWidth = new System.Windows.Forms.NumericUpDown();
@@ -1181,8 +1181,8 @@ namespace Selvorix.Office2Silverlight.Demo
             this.tabPageToolbar.Controls.Add(this.label45);
             this.tabPageToolbar.Controls.Add(this.groupBox16);
             this.tabPageToolbar.Controls.Add(this.label44);
-            this.tabPageToolbar.Controls.Add(this.cbThemeToolboarVerAlignment);
-            this.tabPageToolbar.Controls.Add(this.cbThemeToolboarHorAlignment);
+            this.tabPageToolbar.Controls.Add(this.cbThemeToolbarVerAlignment);
+            this.tabPageToolbar.Controls.Add(this.cbThemeToolbarHorAlignment);
             this.tabPageToolbar.Controls.Add(this.numThemeToolbarHeight);
             this.tabPageToolbar.Controls.Add(this.label42);
             this.tabPageToolbar.Controls.Add(this.numThemeToolbarWidth);
@@ -1368,25 +1368,25 @@ namespace Selvorix.Office2Silverlight.Demo
             this.label44.TabIndex = 26;
             this.label44.Text = "Horizontal Alignment:";
             // 
-            // cbThemeToolboarVerAlignment
+            // cbThemeToolbarVerAlignment
             // 
-            this.cbThemeToolboarVerAlignment.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cbThemeToolboarVerAlignment.FormattingEnabled = true;
-            this.cbThemeToolboarVerAlignment.Location = new System.Drawing.Point(115, 35);
-            this.cbThemeToolboarVerAlignment.Name = "cbThemeToolboarVerAlignment";
-            this.cbThemeToolboarVerAlignment.Size = new System.Drawing.Size(69, 21);
-            this.cbThemeToolboarVerAlignment.TabIndex = 25;
-            this.cbThemeToolboarVerAlignment.SelectedIndexChanged += new System.EventHandler(this.cbThemeToolboarVerAlignment_SelectedIndexChanged);
+            this.cbThemeToolbarVerAlignment.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbThemeToolbarVerAlignment.FormattingEnabled = true;
+            this.cbThemeToolbarVerAlignment.Location = new System.Drawing.Point(115, 35);
+            this.cbThemeToolbarVerAlignment.Name = "cbThemeToolbarVerAlignment";
+            this.cbThemeToolbarVerAlignment.Size = new System.Drawing.Size(69, 21);
+            this.cbThemeToolbarVerAlignment.TabIndex = 25;
+            this.cbThemeToolbarVerAlignment.SelectedIndexChanged += new System.EventHandler(this.cbThemeToolbarVerAlignment_SelectedIndexChanged);
             // 
-            // cbThemeToolboarHorAlignment
+            // cbThemeToolbarHorAlignment
             // 
-            this.cbThemeToolboarHorAlignment.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cbThemeToolboarHorAlignment.FormattingEnabled = true;
-            this.cbThemeToolboarHorAlignment.Location = new System.Drawing.Point(115, 9);
-            this.cbThemeToolboarHorAlignment.Name = "cbThemeToolboarHorAlignment";
-            this.cbThemeToolboarHorAlignment.Size = new System.Drawing.Size(69, 21);
-            this.cbThemeToolboarHorAlignment.TabIndex = 24;
-            this.cbThemeToolboarHorAlignment.SelectedIndexChanged += new System.EventHandler(this.cbThemeToolboarHorAlignment_SelectedIndexChanged);
+            this.cbThemeToolbarHorAlignment.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbThemeToolbarHorAlignment.FormattingEnabled = true;
+            this.cbThemeToolbarHorAlignment.Location = new System.Drawing.Point(115, 9);
+            this.cbThemeToolbarHorAlignment.Name = "cbThemeToolbarHorAlignment";
+            this.cbThemeToolbarHorAlignment.Size = new System.Drawing.Size(69, 21);
+            this.cbThemeToolbarHorAlignment.TabIndex = 24;
+            this.cbThemeToolbarHorAlignment.SelectedIndexChanged += new System.EventHandler(this.cbThemeToolbarHorAlignment_SelectedIndexChanged);
             // 
             // numThemeToolbarHeight
             // 
@@ -3010,10 +3010,10 @@ namespace Selvorix.Office2Silverlight.Demo
             chkThemeViewerBordersShow.Checked = false;
             // Binding and the selection below raise SelectedIndexChanged, whose handler sets
             // numThemeToolbarWidth.Enabled. Stretch disables it.
-            cbThemeToolboarHorAlignment.DataSource = Enum.GetValues(typeof(ToolbarHorizontalAlignment));
-            cbThemeToolboarHorAlignment.SelectedItem = ToolbarHorizontalAlignment.Center;
-            cbThemeToolboarVerAlignment.DataSource = Enum.GetValues(typeof(ToolbarVerticalAlignment));
-            cbThemeToolboarVerAlignment.SelectedItem = ToolbarVerticalAlignment.Center;
+            cbThemeToolbarHorAlignment.DataSource = Enum.GetValues(typeof(ToolbarHorizontalAlignment));
+            cbThemeToolbarHorAlignment.SelectedItem = ToolbarHorizontalAlignment.Center;
+            cbThemeToolbarVerAlignment.DataSource = Enum.GetValues(typeof(ToolbarVerticalAlignment));
+            cbThemeToolbarVerAlignment.SelectedItem = ToolbarVerticalAlignment.Center;
             cbThemeToolbarPosition.DataSource = Enum.GetValues(typeof(ToolbarPosition));
             cbThemeToolbarPosition.SelectedItem = ToolbarPosition.Bottom;
             cbThemeBackgroundMode.DataSource = Enum.GetValues(typeof(BackgroundMode));
@@ -3239,8 +3239,8 @@ namespace Selvorix.Office2Silverlight.Demo
             imgThemeBackgroundImage.ImagePath = app.BackgroundImagePath;
             cbThemeBackgroundImageMode.SetValue(app.BackgroundImageStretch);        
             cbThemeToolbarPosition.SelectedItem = app.ToolbarPosition;
-            cbThemeToolboarHorAlignment.SelectedItem = app.ToolbarHorizontalAlignment;
-            cbThemeToolboarVerAlignment.SelectedItem = app.ToolbarVerticalAlignment;
+            cbThemeToolbarHorAlignment.SelectedItem = app.ToolbarHorizontalAlignment;
+            cbThemeToolbarVerAlignment.SelectedItem = app.ToolbarVerticalAlignment;
             // NumericUpDown.Value throws ArgumentOutOfRangeException for a value outside the
             // Minimum and Maximum set in InitializeComponent. A theme XML with, say,
             // ToolbarTopIndent 20 against the 0 to 15 range stops the load partway, and the
@@ -3318,8 +3318,8 @@ namespace Selvorix.Office2Silverlight.Demo
             app.BackgroundImageStretch = cbThemeBackgroundImageMode.GetValue();
             
             app.ToolbarPosition = (ToolbarPosition)cbThemeToolbarPosition.SelectedItem;
-            app.ToolbarHorizontalAlignment = (ToolbarHorizontalAlignment)cbThemeToolboarHorAlignment.SelectedItem;
-            app.ToolbarVerticalAlignment = (ToolbarVerticalAlignment)cbThemeToolboarVerAlignment.SelectedItem;
+            app.ToolbarHorizontalAlignment = (ToolbarHorizontalAlignment)cbThemeToolbarHorAlignment.SelectedItem;
+            app.ToolbarVerticalAlignment = (ToolbarVerticalAlignment)cbThemeToolbarVerAlignment.SelectedItem;
             // The cast truncates, but with no decimal places the values are whole numbers within
             // the designer ranges.
             app.ToolbarWidth = (int)numThemeToolbarWidth.Value;
@@ -3436,14 +3436,14 @@ namespace Selvorix.Office2Silverlight.Demo
 
         }
 
-        private void cbThemeToolboarHorAlignment_SelectedIndexChanged(object sender, EventArgs e)
+        private void cbThemeToolbarHorAlignment_SelectedIndexChanged(object sender, EventArgs e)
         {
-            numThemeToolbarWidth.Enabled = (ToolbarHorizontalAlignment)cbThemeToolboarHorAlignment.SelectedItem != ToolbarHorizontalAlignment.Stretch;
+            numThemeToolbarWidth.Enabled = (ToolbarHorizontalAlignment)cbThemeToolbarHorAlignment.SelectedItem != ToolbarHorizontalAlignment.Stretch;
         }
 
-        private void cbThemeToolboarVerAlignment_SelectedIndexChanged(object sender, EventArgs e)
+        private void cbThemeToolbarVerAlignment_SelectedIndexChanged(object sender, EventArgs e)
         {
-            numThemeToolbarHeight.Enabled = (ToolbarVerticalAlignment)cbThemeToolboarVerAlignment.SelectedItem != ToolbarVerticalAlignment.Stretch;
+            numThemeToolbarHeight.Enabled = (ToolbarVerticalAlignment)cbThemeToolbarVerAlignment.SelectedItem != ToolbarVerticalAlignment.Stretch;
         }
 
         private void chkThemeControlsApplyTheme_CheckedChanged(object sender, EventArgs e)

@@ -212,12 +212,12 @@ namespace Selvorix.Tests
                 window.Show("tabControl", "tabPage2");
                 window.Get<ColorControl>("cThemeViewerColor").SetColor(Color.Red);
                 window.Get<BackgroundModeControl>("cbThemeViewerBackgroundMode").SetValue(BackgroundMode.Image);
-                window.Get<ComboBox>("cbThemeToolboarHorAlignment").SelectedItem = ToolbarHorizontalAlignment.Left;
+                window.Get<ComboBox>("cbThemeToolbarHorAlignment").SelectedItem = ToolbarHorizontalAlignment.Left;
                 window.Click("btnDefaultTheme");
                 Appearance defaults = new Appearance();
                 Assert.Equal(Utils.ColorFromHex(defaults.ViewerBackgroundColor).ToArgb(), window.Get<ColorControl>("cThemeViewerColor").GetColor().ToArgb());
                 Assert.Equal(BackgroundMode.Default, window.Get<BackgroundModeControl>("cbThemeViewerBackgroundMode").GetValue());
-                Assert.Equal(ToolbarHorizontalAlignment.Stretch, window.Get<ComboBox>("cbThemeToolboarHorAlignment").SelectedItem);
+                Assert.Equal(ToolbarHorizontalAlignment.Stretch, window.Get<ComboBox>("cbThemeToolbarHorAlignment").SelectedItem);
                 Assert.False(window.Get<NumericUpDown>("numThemeToolbarWidth").Enabled);
             });
         }
