@@ -120,7 +120,7 @@ namespace Selvorix.Office2Silverlight.Demo
         private NumericUpDown numThemeViewerBordersWidth;
         private NumericUpDown numThemeViewerBordersLeftRightIndents;
         private TabPage tabPageBackground;
-        private TabPage tabPageCntrols;
+        private TabPage tabPageControls;
         private Label label32;
         private BackgroundModeControl cbThemeBackgroundMode;
         private GroupBox groupBox8;
@@ -414,7 +414,7 @@ namespace Selvorix.Office2Silverlight.Demo
             this.label63 = new System.Windows.Forms.Label();
             this.cbHyperlinkVertical = new System.Windows.Forms.ComboBox();
             this.cbInfoLinkHorizontal = new System.Windows.Forms.ComboBox();
-            this.tabPageCntrols = new System.Windows.Forms.TabPage();
+            this.tabPageControls = new System.Windows.Forms.TabPage();
             this.chkThemeControlsApplyTheme = new System.Windows.Forms.CheckBox();
             this.gbControlsSettings = new System.Windows.Forms.GroupBox();
             this.label60 = new System.Windows.Forms.Label();
@@ -520,7 +520,7 @@ namespace Selvorix.Office2Silverlight.Demo
             ((System.ComponentModel.ISupportInitialize)(this.numThemeThumbIndentBottom)).BeginInit();
             this.tabPageInfoLink.SuspendLayout();
             this.gbLink.SuspendLayout();
-            this.tabPageCntrols.SuspendLayout();
+            this.tabPageControls.SuspendLayout();
             this.gbControlsSettings.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numThemeControlsCornersRadius)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numThemeControlsBordersWidth)).BeginInit();
@@ -1101,7 +1101,7 @@ namespace Selvorix.Office2Silverlight.Demo
             this.tabControl1.Controls.Add(this.tabPageViewer);
             this.tabControl1.Controls.Add(this.tabPageThumb);
             this.tabControl1.Controls.Add(this.tabPageInfoLink);
-            this.tabControl1.Controls.Add(this.tabPageCntrols);
+            this.tabControl1.Controls.Add(this.tabPageControls);
             this.tabControl1.Location = new System.Drawing.Point(12, 19);
             this.tabControl1.Name = "tabControl1";
             this.tabControl1.SelectedIndex = 0;
@@ -2336,17 +2336,17 @@ namespace Selvorix.Office2Silverlight.Demo
             this.cbInfoLinkHorizontal.Size = new System.Drawing.Size(69, 21);
             this.cbInfoLinkHorizontal.TabIndex = 29;
             // 
-            // tabPageCntrols
+            // tabPageControls
             // 
-            this.tabPageCntrols.Controls.Add(this.chkThemeControlsApplyTheme);
-            this.tabPageCntrols.Controls.Add(this.gbControlsSettings);
-            this.tabPageCntrols.Location = new System.Drawing.Point(4, 22);
-            this.tabPageCntrols.Name = "tabPageCntrols";
-            this.tabPageCntrols.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPageCntrols.Size = new System.Drawing.Size(767, 230);
-            this.tabPageCntrols.TabIndex = 3;
-            this.tabPageCntrols.Text = "Controls";
-            this.tabPageCntrols.UseVisualStyleBackColor = true;
+            this.tabPageControls.Controls.Add(this.chkThemeControlsApplyTheme);
+            this.tabPageControls.Controls.Add(this.gbControlsSettings);
+            this.tabPageControls.Location = new System.Drawing.Point(4, 22);
+            this.tabPageControls.Name = "tabPageControls";
+            this.tabPageControls.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPageControls.Size = new System.Drawing.Size(767, 230);
+            this.tabPageControls.TabIndex = 3;
+            this.tabPageControls.Text = "Controls";
+            this.tabPageControls.UseVisualStyleBackColor = true;
             // 
             // chkThemeControlsApplyTheme
             // 
@@ -2968,8 +2968,8 @@ namespace Selvorix.Office2Silverlight.Demo
             this.tabPageInfoLink.PerformLayout();
             this.gbLink.ResumeLayout(false);
             this.gbLink.PerformLayout();
-            this.tabPageCntrols.ResumeLayout(false);
-            this.tabPageCntrols.PerformLayout();
+            this.tabPageControls.ResumeLayout(false);
+            this.tabPageControls.PerformLayout();
             this.gbControlsSettings.ResumeLayout(false);
             this.gbControlsSettings.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numThemeControlsCornersRadius)).EndInit();
