@@ -586,7 +586,7 @@ namespace Selvorix.Office2Silverlight.Demo
             this.btnRunHtml.TabIndex = 25;
             this.btnRunHtml.Text = "Run HTML";
             this.btnRunHtml.UseVisualStyleBackColor = true;
-            this.btnRunHtml.Click += new System.EventHandler(this.btnRun_Click);
+            this.btnRunHtml.Click += new System.EventHandler(this.btnRunHtml_Click);
             // 
             // gbInputOutput
             // 
@@ -3128,7 +3128,7 @@ namespace Selvorix.Office2Silverlight.Demo
             _xpsConverter.Settings.GenerateHTML = chkGenerateHTML.Enabled;
         }
 
-        private void btnRun_Click(object sender, EventArgs e)
+        private void btnRunHtml_Click(object sender, EventArgs e)
         {
             // The HTML page is expected beside the .xap with the same base name. For example,
             // C:\out\deck.xap becomes C:\out\deck.html.
