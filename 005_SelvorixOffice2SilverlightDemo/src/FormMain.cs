@@ -39,7 +39,7 @@ namespace Selvorix.Office2Silverlight.Demo
         private Button btnConvert;
         private Button btnOpenOutputFolder;
         private TabControl tabControl;
-        private TabPage tabPageDocumentInfo;
+        private TabPage tabPageGeneral;
         private TabPage tabPage2;
         private TabPage tabPage3;
         private Label lblLicenseInfo;
@@ -270,7 +270,7 @@ namespace Selvorix.Office2Silverlight.Demo
             this.btnConvert = new System.Windows.Forms.Button();
             this.btnOpenOutputFolder = new System.Windows.Forms.Button();
             this.tabControl = new System.Windows.Forms.TabControl();
-            this.tabPageDocumentInfo = new System.Windows.Forms.TabPage();
+            this.tabPageGeneral = new System.Windows.Forms.TabPage();
             this.groupBox4 = new System.Windows.Forms.GroupBox();
             this.groupBox17 = new System.Windows.Forms.GroupBox();
             this.tbOOB = new System.Windows.Forms.TextBox();
@@ -464,7 +464,7 @@ namespace Selvorix.Office2Silverlight.Demo
             this.pnlContent.SuspendLayout();
             this.gbInputOutput.SuspendLayout();
             this.tabControl.SuspendLayout();
-            this.tabPageDocumentInfo.SuspendLayout();
+            this.tabPageGeneral.SuspendLayout();
             this.groupBox4.SuspendLayout();
             this.groupBox17.SuspendLayout();
             this.groupBox5.SuspendLayout();
@@ -698,7 +698,7 @@ namespace Selvorix.Office2Silverlight.Demo
             this.tabControl.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.tabControl.Controls.Add(this.tabPageDocumentInfo);
+            this.tabControl.Controls.Add(this.tabPageGeneral);
             this.tabControl.Controls.Add(this.tabPage2);
             this.tabControl.Controls.Add(this.tabPage3);
             this.tabControl.Location = new System.Drawing.Point(13, 95);
@@ -707,16 +707,16 @@ namespace Selvorix.Office2Silverlight.Demo
             this.tabControl.Size = new System.Drawing.Size(813, 390);
             this.tabControl.TabIndex = 23;
             // 
-            // tabPageDocumentInfo
+            // tabPageGeneral
             // 
-            this.tabPageDocumentInfo.Controls.Add(this.groupBox4);
-            this.tabPageDocumentInfo.Location = new System.Drawing.Point(4, 22);
-            this.tabPageDocumentInfo.Name = "tabPageDocumentInfo";
-            this.tabPageDocumentInfo.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPageDocumentInfo.Size = new System.Drawing.Size(805, 364);
-            this.tabPageDocumentInfo.TabIndex = 3;
-            this.tabPageDocumentInfo.Text = "General";
-            this.tabPageDocumentInfo.UseVisualStyleBackColor = true;
+            this.tabPageGeneral.Controls.Add(this.groupBox4);
+            this.tabPageGeneral.Location = new System.Drawing.Point(4, 22);
+            this.tabPageGeneral.Name = "tabPageGeneral";
+            this.tabPageGeneral.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPageGeneral.Size = new System.Drawing.Size(805, 364);
+            this.tabPageGeneral.TabIndex = 3;
+            this.tabPageGeneral.Text = "General";
+            this.tabPageGeneral.UseVisualStyleBackColor = true;
             // 
             // groupBox4
             // 
@@ -2889,7 +2889,7 @@ namespace Selvorix.Office2Silverlight.Demo
             this.gbInputOutput.ResumeLayout(false);
             this.gbInputOutput.PerformLayout();
             this.tabControl.ResumeLayout(false);
-            this.tabPageDocumentInfo.ResumeLayout(false);
+            this.tabPageGeneral.ResumeLayout(false);
             this.groupBox4.ResumeLayout(false);
             this.groupBox4.PerformLayout();
             this.groupBox17.ResumeLayout(false);
