@@ -13,7 +13,7 @@ namespace Selvorix.Tests
         /// <summary>
         /// The service as its project builds it, in the same configuration as the tests.
         /// </summary>
-        static readonly string service = Path.Combine(TestFiles.Root, "007_SelvorixOffice2SilverlightService", "bin", TestFiles.Output.Parent.Name, TestFiles.Output.Name, "office2silverlight.exe");
+        static readonly string service = Path.Combine(TestFiles.Root, "Selvorix.Office2Silverlight.Service", "bin", TestFiles.Output.Parent.Name, TestFiles.Output.Name, "office2silverlight.exe");
 
         internal static Process Start(string arguments)
         {

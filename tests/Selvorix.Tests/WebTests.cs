@@ -19,7 +19,7 @@ namespace Selvorix.Tests
     public sealed class WebSite : IDisposable
     {
         public const string Address = "http://127.0.0.1:8080/Default.aspx";
-        public static readonly string Folder = Path.Combine(TestFiles.Root, "001_SelvorixASPNET");
+        public static readonly string Folder = Path.Combine(TestFiles.Root, "Selvorix.ASP_NET");
         readonly Process fastCgi;
         readonly Process nginx;
         Process service;
