@@ -27,7 +27,7 @@ namespace Selvorix.Tests
         [Fact]
         public void Start_ShowsVersionInTheTitle_AndLicenceInfo()
         {
-            string program = Path.Combine(TestFiles.Root, "005_SelvorixOffice2SilverlightDemo", "bin", TestFiles.Output.Parent.Name, TestFiles.Output.Name, "Office2SilverlightDemo.exe");
+            string program = Path.Combine(TestFiles.Root, "Selvorix.Office2Silverlight.Demo", "bin", TestFiles.Output.Parent.Name, TestFiles.Output.Name, "Office2SilverlightDemo.exe");
             ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + program + "\"");
             info.UseShellExecute = false;
             info.RedirectStandardError = true;
