@@ -12,7 +12,7 @@ using Xunit;
 namespace Selvorix.Tests
 {
     /// <summary>
-    /// The site of 001 as the README serves it: nginx on 127.0.0.1:8080 in front of Mono's ASP.NET
+    /// The site of Selvorix.ASP_NET as the README serves it: nginx on 127.0.0.1:8080 in front of Mono's ASP.NET
     /// FastCGI server; the converter service on port 6777, the address the page names, is started
     /// and stopped by the tests.
     /// </summary>

@@ -1,5 +1,5 @@
 // Stand-in for SLMitsuControls (a third-party Silverlight page-turn book control), which can't be had
-// here: the source of the book's pages, with only the members the viewer (004) calls.
+// here: the source of the book's pages, with only the members the viewer (Selvorix.XPSViewer) calls.
 namespace SLMitsuControls
 {
     /// <summary>

@@ -1,5 +1,5 @@
 // Stand-in for SLMitsuControls (a third-party Silverlight page-turn book control), which can't be had
-// here: the book that the viewer's BookPage (004) fills through SetData and pages through PageIndex.
+// here: the book that the viewer's BookPage (Selvorix.XPSViewer) fills through SetData and pages through PageIndex.
 // It shows two pages side by side, with no page-turn animation; a click on the right page turns
 // forward, a click on the left page turns back.
 using System;

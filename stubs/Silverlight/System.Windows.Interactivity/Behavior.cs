@@ -1,5 +1,5 @@
 // Stand-in for the Blend SDK for Silverlight 5 (System.Windows.Interactivity.dll), which can't be had
-// here: Behavior and Behavior<T>, with only the members that 002, 003 and 004 call.
+// here: Behavior and Behavior<T>, with only the members that the Silverlight projects call.
 using System;
 using System.Globalization;
 using System.Windows;
