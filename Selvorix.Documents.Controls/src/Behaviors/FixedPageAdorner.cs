@@ -15,8 +15,8 @@ namespace Selvorix.Documents.Controls.Behaviors {
     /// <summary>
     /// Adds one overlay canvas to the loaded page. Its children, drawn in this order, are an
     /// annotation canvas, a glyph copy clipped to annotation shapes, the selection fill, a glyph
-    /// copy clipped to selection rectangles, and a second glyph canvas handed to annotation
-    /// rendering.
+    /// copy clipped to selection rectangles, and the annotation adorner canvas handed to
+    /// annotation rendering.
     /// </summary>
     public class FixedPageAdorner : Behavior<FixedPageViewer> {
         private static DependencyProperty IsAdornerProperty = DependencyProperty.RegisterAttached("IsAdorner", typeof(bool), typeof(FixedPageAdorner), null);
@@ -335,7 +335,7 @@ namespace Selvorix.Documents.Controls.Behaviors {
             // update.
             this._annotationCanvas.Children.Clear();
             this._annotationAdornerCanvas.Children.Clear();
-            // The clip starts empty, so the second annotation canvas shows nothing until shapes
+            // The clip starts empty, so the annotation glyph copy shows nothing until shapes
             // join this group, which goes to the render context below.
             this._annotationGlyphCanvas.Clip = annotationClipGeometry;
 
